@@ -7,7 +7,6 @@ using System.Linq;
 using System.Runtime.Remoting;
 using System.Text;
 using System.Windows.Forms;
-using CdpClientService;
 using TalviVel.Cdp.Client.Components;
 using TalviVel.Cdp.Client.Controls.Wizards.Configure;
 using TalviVel.Cdp.Client.Properties;

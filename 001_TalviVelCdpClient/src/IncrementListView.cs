@@ -594,40 +594,6 @@ namespace TalviVel.Cdp.Client
     }
 
     /// <summary>
-    /// Info is null when Action is UnMountDrive.
-    /// </summary>
-    public class CdpActionEventArgs : EventArgs
-    {
-        public CdpAction Action
-        {
-            get { return this._action; }
-        }
-
-        public InterationInfo Info
-        {
-            get { return this._info; }
-        }
-
-        public CdpActionEventArgs(CdpAction action, InterationInfo info)
-            : base()
-        {
-            this._action = action;
-            this._info = info;
-        }
-
-        private CdpAction _action;
-        private InterationInfo _info;
-    }
-
-    public enum CdpAction
-    {
-        Properties,
-        RestoreWizard,
-        MountWizard,
-        UnMountDrive,
-    }
-
-    /// <summary>
     /// Page is 1-based, as kept by AdjustNewPageValue.
     /// </summary>
     public class RefreshEventArgs

@@ -65,6 +65,9 @@ namespace LoggerSpace
 				// that flushed on every write
 				m_sw.AutoFlush = true;
 
+				// ResizeIfNeeded cuts at a CR LF, so lines end with CR LF on every platform.
+				m_sw.NewLine = "\r\n";
+
 				// This is set only after the writer exists, so close() touches m_sw only when
 				// construction got this far.
 				m_fileOpen = true;				// the file is open now.
@@ -229,9 +232,16 @@ namespace LoggerSpace
                     {
                         // This loop stops only just after a CR followed by LF. A lone CR or LF
                         // does not stop it, so the kept part always begins at the start of a line.
-                        if (m_fileStream.ReadByte() == 13)
+                        int b = m_fileStream.ReadByte();
+                        if (b == -1)
                         {
-                            if (m_fileStream.ReadByte() == 10)
+                            // No CR LF left: the whole old part is dropped.
+                            break;
+                        }
+                        if (b == 13)
+                        {
+                            int next = m_fileStream.ReadByte();
+                            if (next == 10 || next == -1)
                             {
                                 break;
                             }

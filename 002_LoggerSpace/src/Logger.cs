@@ -30,6 +30,10 @@ namespace LoggerSpace
 		/// getLogs maps only Debug, File and EventLog to log objects. A Track bit selects nothing.
 		/// </summary>
 		EventLog	=	(1u << 3),
+
+		// Names the service code uses for the same destinations.
+		MF_FILE		=	File,
+		MF_BOTH		=	(Debug | File),
 	}
 
 	/// <summary>
@@ -48,6 +52,10 @@ namespace LoggerSpace
 		Default =   (Error | Message),
 		Warning =   (1u << 1),
 		Info    =   (1u << 2),
+
+		// Names the service code uses for the same levels.
+		LANDESK_SERVER_LOG_ERROR	=	Error,
+		LANDESK_SERVER_LOG_DEBUG	=	Info,
 	}
 	
 	/// <summary>

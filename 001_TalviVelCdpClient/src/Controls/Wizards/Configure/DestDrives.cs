@@ -5,10 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TalviVel.Cdp.Service;
 using TalviVel.Cdp.Client.Components;
-using TalviVel.Cdp.Client.Styles;
-using TalviVel.Cdp.Client.Controls.EvEventArgs;
 using System.IO;
-using TalviVel.Cdp.Service.Resources;
 
 namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using TalviVel.Cdp.Client.BusinessLogic;
 using TalviVel.Cdp.Service;
 using System.Threading;
 
@@ -324,7 +323,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                     }
 
                     lblResult.Text = string.Format(Properties.Resources.WizConfig_OperationFailed, results.Message);
-                    this.SetWizardButtons(Wizard.UI.WizardButtons.Prev);
+                    this.SetWizardButtons(Wizard.UI.WizardButtons.Back);
                 }
                 // Cancel is turned on again in every case, so the wizard can be closed after
                 // success or failure.
@@ -348,7 +347,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
             {
                 Message = "Unknown",
                 Description = "Unknown",
-                OperationResult = OperationResult.Unknown
+                OperationResult = OperationResult.UnKnown
             };
 
             string message = string.Empty;

@@ -7,7 +7,6 @@ using TalviVel.Cdp.Client;
 using TalviVel.Cdp.Service;
 using System.ServiceProcess;
 using TalviVel.Cdp.Client.Controls.Settings;
-using Logger;
 using Wizard.Controls;
 using Wizard.UI;
 using System.Threading;

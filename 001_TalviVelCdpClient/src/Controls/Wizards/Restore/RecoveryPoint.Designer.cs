@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using TalviVel.Cdp.Client.Controls.Wizards.Restore.Controls;
 using Wizard.UI;
 
 namespace TalviVel.Cdp.Client.Controls.Wizards.Restore

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using TalviVel.Cdp.Service;
-using TalviVel.Cdp.Client.Controls.Wizards.Restore.Controls;
-using TalviVel.Cdp.Client.Helpers;
 using Wizard.UI;
 
 namespace TalviVel.Cdp.Client.Controls.Wizards.Restore

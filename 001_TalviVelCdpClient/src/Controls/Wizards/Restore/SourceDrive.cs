@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Wizard.UI;
 using TalviVel.Cdp.Service;
 using TalviVel.Cdp.Client.Properties;
-using TalviVel.Cdp.Client.UI;
 using System.IO;
 
 namespace TalviVel.Cdp.Client.Controls.Wizards.Restore

@@ -150,7 +150,7 @@ namespace TalviVel.Cdp.Client
 
 		/// <summary>
 		/// The dashboard is loaded before any hiding, so that status updates always find a control
-		/// in Panel2.
+		/// in Panel2. The hide is queued, as the form is shown after Load returns.
 		/// </summary>
 		private void Main_Load(object sender, EventArgs e)
 		{
@@ -159,7 +159,7 @@ namespace TalviVel.Cdp.Client
 			if (_stealthMode)
 			{
 				_stealthMode = false;
-				MinimizeCDPConsole(false);
+				BeginInvoke(new MethodInvoker(delegate { MinimizeCDPConsole(false); }));
 			}
 		}
 
@@ -489,11 +489,12 @@ namespace TalviVel.Cdp.Client
 							AddFormToPanel2(recoveryPointsDash);
 							break;
 						case CdpAction.UnMountDrive:
-							// A null or empty list leaves this case with no unmount call and no
-							// refresh.
+							// The chosen mounted point comes in data; without one the first mounted
+							// point is unmounted. None at all leaves this case with no unmount call
+							// and no refresh.
 							InterationInfo[] mounted = m_cdpPrxySvc.ListMountedDrives();
-							InterationInfo iterationInfo = null;
-							if (mounted != null && mounted.Length > 0)
+							InterationInfo iterationInfo = data as InterationInfo;
+							if (iterationInfo == null && mounted != null && mounted.Length > 0)
 							{
 								iterationInfo = mounted[0];
 							}
@@ -732,6 +733,16 @@ namespace TalviVel.Cdp.Client
 				{
 					MainSwitch(CdpAction.LogView);
 				}
+				else if (lnkTaskOne.Equals(sender) || lnkTaskTwo.Equals(sender) || lnkTaskThree.Equals(sender))
+				{
+					// The Tag holds the resolution action written by PopulateTasks; it maps to a
+					// CdpAction as the dashboard's action links do.
+					Control ctrl = sender as Control;
+					if (ctrl != null && ctrl.Tag != null)
+					{
+						MainSwitch(Helpers.MapResolutionActionToCdpAction((CdpResolutionActionType)ctrl.Tag));
+					}
+				}
 			}
 			catch (Exception ex)
 			{
@@ -751,7 +762,7 @@ namespace TalviVel.Cdp.Client
 
 		private void menuItem_Click(object sender, EventArgs e)
 		{
-			MainSwitch(CdpAction.UnMountDrive);
+			MainSwitch(CdpAction.UnMountDrive, ((ToolStripItem)sender).Tag);
 		}
 
 		internal void CdpActionEvent(object sender, CdpActionEventArgs e)
@@ -830,6 +841,7 @@ namespace TalviVel.Cdp.Client
 				// If iterationList is null, the Length read throws and is logged, and the menus,
 				// icon and views all keep their previous state for this round.
 				UpdateMenuSystem(status, mountedDrives, info, (iterationList.IterationInfo.Length > 0));
+				PopulateTasks(status);
 				UpdateNotify(status);
 
 				// Panel2 always holds exactly one control once Main_Load has run. If it is empty,
@@ -1167,8 +1179,9 @@ namespace TalviVel.Cdp.Client
 		/// </summary>
 		private void MinimizeCDPConsole(bool popAlert)
 		{
-			Hide();
+			// The taskbar flag goes first: under Mono, changing it on a hidden form maps it again.
 			ShowInTaskbar = false;
+			Hide();
 
 			if (popAlert)
 			{

@@ -51,6 +51,7 @@ namespace Wizard.UI
                 maxPageSize.Height = Math.Max(maxPageSize.Height, page.Height);
             }
             this.ClientSize = new Size(maxPageSize.Width, maxPageSize.Height + buttonPanel.Height);
+            LayoutButtons();
 
             foreach (WizardPage page in _pages)
             {
@@ -61,6 +62,18 @@ namespace Wizard.UI
 
             if (_pages.Count != 0)
                 SetActivePage(0);
+        }
+
+        /// <summary>
+        /// Back and Next/Finish side by side, Cancel after a gap, at the right of the button strip.
+        /// </summary>
+        private void LayoutButtons()
+        {
+            int right = buttonPanel.ClientSize.Width - 12;
+            cancelButton.Left = right - cancelButton.Width;
+            nextButton.Left = cancelButton.Left - 12 - nextButton.Width;
+            finishButton.Left = nextButton.Left;
+            backButton.Left = nextButton.Left - backButton.Width;
         }
 
         /// <summary>
@@ -248,7 +261,6 @@ namespace Wizard.UI
             // 
             // backButton
             // 
-            this.backButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.backButton.Location = new Point(178, 14);
             this.backButton.Name = "backButton";
             this.backButton.Size = new Size(75, 23);
@@ -258,7 +270,6 @@ namespace Wizard.UI
             // 
             // nextButton
             // 
-            this.nextButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.nextButton.Location = new Point(253, 14);
             this.nextButton.Name = "nextButton";
             this.nextButton.Size = new Size(75, 23);
@@ -268,7 +279,6 @@ namespace Wizard.UI
             // 
             // finishButton
             // 
-            this.finishButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.finishButton.Location = new Point(253, 14);
             this.finishButton.Name = "finishButton";
             this.finishButton.Size = new Size(75, 23);
@@ -279,7 +289,6 @@ namespace Wizard.UI
             // 
             // cancelButton
             // 
-            this.cancelButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.cancelButton.Location = new Point(340, 14);
             this.cancelButton.Name = "cancelButton";
             this.cancelButton.Size = new Size(75, 23);

@@ -105,7 +105,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
             this.DriveList.FormattingEnabled = true;
             this.DriveList.Location = new Point(160, 3);
             this.DriveList.Name = "DriveList";
-            this.DriveList.Size = new Size(200, 21);
+            this.DriveList.Size = new Size(165, 21);
             this.DriveList.TabIndex = 1;
             this.DriveList.SelectedIndexChanged += new EventHandler(this.DriveList_SelectedIndexChanged);
             // 
@@ -114,7 +114,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
             this.Controls.Add(this.CheckBox1);
             this.Controls.Add(this.DriveList);
             this.Name = "DriveAssignment";
-            this.Size = new Size(365, 28);
+            this.Size = new Size(330, 28);
             this.ResumeLayout(false);
         }
     }

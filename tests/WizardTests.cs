@@ -43,12 +43,16 @@ namespace CdpClient.Tests
 
         private static Control StartUi()
         {
+            // The pages' workers, the agent's answers and the earlier tests' waits all share the pool.
+            ThreadPool.SetMinThreads(64, 64);
             Control ui = null;
             ManualResetEvent ready = new ManualResetEvent(false);
             Thread thread = new Thread(() =>
             {
+                WindowsFormsSynchronizationContext.AutoInstall = false;
                 ui = new Control();
                 ui.CreateControl();
+                SynchronizationContext.SetSynchronizationContext(new UiContext(ui));
                 ready.Set();
                 Application.Run();
             });
@@ -57,6 +61,33 @@ namespace CdpClient.Tests
             thread.Start();
             ready.WaitOne();
             return ui;
+        }
+
+        // Mono's WinForms context posts to the first UI thread of the process, which an earlier test's
+        // console may have ended; the pages' workers report to this thread's messages instead.
+        private sealed class UiContext : SynchronizationContext
+        {
+            private readonly Control m_ui;
+
+            public UiContext(Control ui)
+            {
+                m_ui = ui;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                m_ui.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                m_ui.Invoke(d, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
         }
 
         private static T Ui<T>(Func<T> f)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Channels;
 using System.Threading;
 using System.Windows.Forms;
 using CdpAgent;
@@ -100,6 +99,7 @@ namespace CdpClient.Tests
                     }
                 });
                 m_thread.SetApartmentState(ApartmentState.STA);
+                m_thread.IsBackground = true;
                 m_thread.Start();
                 Assert.True(loaded.WaitOne(20000));
                 Assert.Null(error);
@@ -137,23 +137,16 @@ namespace CdpClient.Tests
                 return form;
             }
 
+            // The console is left running, its status loop stopped and the window hidden: closing it
+            // (ending its Application.Run) made the wizard tests that run after it fail under Mono.
             public void Dispose()
             {
-                if (m_thread.IsAlive)
+                Ui(() =>
                 {
-                    Ui(() =>
-                    {
-                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Main && f.Modal).ToList())
-                        {
-                            form.Close();
-                        }
-                        Main.GetType().GetField("m_closeMenuSelected", Any).SetValue(Main, true);
-                        Main.Close();
-                        return 0;
-                    });
-                    m_thread.Join(10000);
-                }
-                ChannelServices.UnregisterChannel((IChannel)Get(Main, "serverChannel"));
+                    ((System.Windows.Forms.Timer)Get(Main, "tmrStatusUpdate")).Stop();
+                    Main.Hide();
+                    return 0;
+                });
             }
         }
 

@@ -205,7 +205,6 @@ namespace TalviVel.Cdp.Client.Controls
 			// 
 			// RecoverDash
 			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.Transparent;
 			this.Controls.Add(this.lnkMountWizard);

@@ -72,7 +72,6 @@ namespace TalviVel.Cdp.Client.Controls
 			// 
 			// RecoveryPoints
 			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.Transparent;
 			this.Controls.Add(this.recoveryList);

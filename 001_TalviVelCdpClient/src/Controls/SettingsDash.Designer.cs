@@ -101,7 +101,7 @@ namespace TalviVel.Cdp.Client.Controls
 			this.grpNotify.Controls.Add(this.chkNotifySuccessfulRestore);
 			this.grpNotify.Location = new System.Drawing.Point(12, 48);
 			this.grpNotify.Name = "grpNotify";
-			this.grpNotify.Size = new System.Drawing.Size(436, 92);
+			this.grpNotify.Size = new System.Drawing.Size(436, 116);
 			this.grpNotify.TabIndex = 1;
 			this.grpNotify.TabStop = false;
 			this.grpNotify.Text = "E-mail alerts";
@@ -128,7 +128,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// chkNotifyWarning
 			// 
 			this.chkNotifyWarning.AutoSize = true;
-			this.chkNotifyWarning.Location = new System.Drawing.Point(150, 40);
+			this.chkNotifyWarning.Location = new System.Drawing.Point(15, 64);
 			this.chkNotifyWarning.Name = "chkNotifyWarning";
 			this.chkNotifyWarning.Size = new System.Drawing.Size(130, 17);
 			this.chkNotifyWarning.TabIndex = 2;
@@ -138,7 +138,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// chkNotifyFailure
 			// 
 			this.chkNotifyFailure.AutoSize = true;
-			this.chkNotifyFailure.Location = new System.Drawing.Point(285, 40);
+			this.chkNotifyFailure.Location = new System.Drawing.Point(15, 88);
 			this.chkNotifyFailure.Name = "chkNotifyFailure";
 			this.chkNotifyFailure.Size = new System.Drawing.Size(130, 17);
 			this.chkNotifyFailure.TabIndex = 3;
@@ -148,7 +148,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// chkNotifySuccessfulBaseline
 			// 
 			this.chkNotifySuccessfulBaseline.AutoSize = true;
-			this.chkNotifySuccessfulBaseline.Location = new System.Drawing.Point(15, 64);
+			this.chkNotifySuccessfulBaseline.Location = new System.Drawing.Point(220, 40);
 			this.chkNotifySuccessfulBaseline.Name = "chkNotifySuccessfulBaseline";
 			this.chkNotifySuccessfulBaseline.Size = new System.Drawing.Size(130, 17);
 			this.chkNotifySuccessfulBaseline.TabIndex = 4;
@@ -158,7 +158,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// chkNotifySuccessfulCompletion
 			// 
 			this.chkNotifySuccessfulCompletion.AutoSize = true;
-			this.chkNotifySuccessfulCompletion.Location = new System.Drawing.Point(150, 64);
+			this.chkNotifySuccessfulCompletion.Location = new System.Drawing.Point(220, 64);
 			this.chkNotifySuccessfulCompletion.Name = "chkNotifySuccessfulCompletion";
 			this.chkNotifySuccessfulCompletion.Size = new System.Drawing.Size(130, 17);
 			this.chkNotifySuccessfulCompletion.TabIndex = 5;
@@ -168,7 +168,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// chkNotifySuccessfulRestore
 			// 
 			this.chkNotifySuccessfulRestore.AutoSize = true;
-			this.chkNotifySuccessfulRestore.Location = new System.Drawing.Point(285, 64);
+			this.chkNotifySuccessfulRestore.Location = new System.Drawing.Point(220, 88);
 			this.chkNotifySuccessfulRestore.Name = "chkNotifySuccessfulRestore";
 			this.chkNotifySuccessfulRestore.Size = new System.Drawing.Size(130, 17);
 			this.chkNotifySuccessfulRestore.TabIndex = 6;
@@ -191,7 +191,7 @@ namespace TalviVel.Cdp.Client.Controls
 			this.grpMail.Controls.Add(this.txtDomain);
 			this.grpMail.Controls.Add(this.lblPassword);
 			this.grpMail.Controls.Add(this.txtPassword);
-			this.grpMail.Location = new System.Drawing.Point(12, 146);
+			this.grpMail.Location = new System.Drawing.Point(12, 170);
 			this.grpMail.Name = "grpMail";
 			this.grpMail.Size = new System.Drawing.Size(436, 156);
 			this.grpMail.TabIndex = 2;
@@ -316,7 +316,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// 
 			this.grpPerformance.Controls.Add(this.lblWriteInactivityRetry);
 			this.grpPerformance.Controls.Add(this.nudWriteInactivityRetry);
-			this.grpPerformance.Location = new System.Drawing.Point(12, 308);
+			this.grpPerformance.Location = new System.Drawing.Point(12, 332);
 			this.grpPerformance.Name = "grpPerformance";
 			this.grpPerformance.Size = new System.Drawing.Size(436, 50);
 			this.grpPerformance.TabIndex = 3;
@@ -342,7 +342,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// 
 			// btnSave
 			// 
-			this.btnSave.Location = new System.Drawing.Point(12, 368);
+			this.btnSave.Location = new System.Drawing.Point(12, 392);
 			this.btnSave.Name = "btnSave";
 			this.btnSave.Size = new System.Drawing.Size(75, 23);
 			this.btnSave.TabIndex = 4;
@@ -352,7 +352,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// 
 			// btnDefaults
 			// 
-			this.btnDefaults.Location = new System.Drawing.Point(93, 368);
+			this.btnDefaults.Location = new System.Drawing.Point(93, 392);
 			this.btnDefaults.Name = "btnDefaults";
 			this.btnDefaults.Size = new System.Drawing.Size(75, 23);
 			this.btnDefaults.TabIndex = 5;
@@ -362,7 +362,7 @@ namespace TalviVel.Cdp.Client.Controls
 			// 
 			// btnClearDontShow
 			// 
-			this.btnClearDontShow.Location = new System.Drawing.Point(298, 368);
+			this.btnClearDontShow.Location = new System.Drawing.Point(298, 392);
 			this.btnClearDontShow.Name = "btnClearDontShow";
 			this.btnClearDontShow.Size = new System.Drawing.Size(150, 23);
 			this.btnClearDontShow.TabIndex = 6;
@@ -372,7 +372,6 @@ namespace TalviVel.Cdp.Client.Controls
 			// 
 			// SettingsDash
 			// 
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.Transparent;
 			this.Controls.Add(this.btnClearDontShow);
@@ -382,9 +381,9 @@ namespace TalviVel.Cdp.Client.Controls
 			this.Controls.Add(this.grpMail);
 			this.Controls.Add(this.grpNotify);
 			this.Controls.Add(this.panel1);
-			this.MinimumSize = new System.Drawing.Size(442, 415);
+			this.MinimumSize = new System.Drawing.Size(442, 439);
 			this.Name = "SettingsDash";
-			this.Size = new System.Drawing.Size(460, 440);
+			this.Size = new System.Drawing.Size(460, 464);
 			this.Load += new System.EventHandler(this.SettingsDash_Load);
 			this.panel1.ResumeLayout(false);
 			this.panel1.PerformLayout();

@@ -137,6 +137,20 @@ namespace CdpClient.Tests
                 return form;
             }
 
+            // Answers the open DsaMessageBox with OK / Yes, ticking "don't show again" if asked.
+            public void Confirm(bool dontShowAgain = false)
+            {
+                DsaMessageBox box = OpenForm<DsaMessageBox>(10);
+                Assert.NotNull(box);
+                Ui(() =>
+                {
+                    ((CheckBox)Get(box, "_chkbxDontShowAgain")).Checked = dontShowAgain;
+                    new[] { "_btn1", "_btn2", "_btn3" }.Select(n => (Button)Get(box, n))
+                        .First(b => b.DialogResult == DialogResult.OK || b.DialogResult == DialogResult.Yes).PerformClick();
+                    return 0;
+                });
+            }
+
             // The console is left running, its status loop stopped and the window hidden: closing it
             // (ending its Application.Run) made the wizard tests that run after it fail under Mono.
             public void Dispose()
@@ -198,6 +212,53 @@ namespace CdpClient.Tests
         }
 
         [Fact]
+        public void Start_OpensTheConfigureWizardWhenUnconfigured_AndTheStartSplashWhenConfigured()
+        {
+            Fresh(false);
+            Assert.Equal("Configure CDP Agent", StartWizard());
+
+            Fresh(true).StopIncrementGeneration();
+            Assert.True(console.WaitFor(m => DashLabel(m, "lblCDPStatusValue") == "Stopped", 10));
+            Assert.Equal("Start CDP Agent", StartWizard());
+        }
+
+        // Start from the menu; gives the title of the wizard it opens, once that is closed again (a
+        // running baseline holds the close back until it has ended).
+        private string StartWizard()
+        {
+            console.Click("muiStartCDP");
+            CdpWizard wizard = console.OpenForm<CdpWizard>(10);
+            string title = console.Ui(() => wizard.Text);
+            Assert.True(AgentFixture.WaitFor(() => console.Ui(() =>
+            {
+                wizard.Close();
+                return !Application.OpenForms.OfType<CdpWizard>().Any();
+            }), 20));
+            return title;
+        }
+
+        [Fact]
+        public void StopPauseResume_ConfirmAndWaitUntilTheAgentReachesTheState()
+        {
+            CdpAgentService agent = Fresh(true);
+            console.Click("mnuSuspend");
+            console.Confirm();
+            Assert.True(console.WaitFor(m => Get(m, "_wd") != null, 10));
+            Assert.True(console.WaitFor(m => Get(m, "_wd") == null, 15));
+            Assert.Equal(CdpServiceState.Paused, agent.GetStatus().CdpServiceState);
+
+            console.Click("mnuResume");
+            Assert.True(AgentFixture.WaitFor(() => agent.GetStatus().CdpServiceState == CdpServiceState.Backup, 10));
+
+            Assert.True(console.WaitFor(m => Enabled(m, "muiStopCDP"), 10));
+            console.Click("muiStopCDP");
+            console.Confirm();
+            Assert.True(console.WaitFor(m => Get(m, "_wd") != null, 10));
+            Assert.True(console.WaitFor(m => Get(m, "_wd") == null, 15));
+            Assert.Equal(CdpServiceState.Idle, agent.GetStatus().CdpServiceState);
+        }
+
+        [Fact]
         public void GenerateRecoveryPoint_AddsAPointUnderItsWaitDialog()
         {
             CdpAgentService agent = Fresh(true);
@@ -205,6 +266,22 @@ namespace CdpClient.Tests
             Assert.NotNull(console.OpenForm<WaitDialog>(10));
             Assert.Equal(2, agent.ListIncrements().Length);
             Assert.True(console.WaitFor(m => !Application.OpenForms.OfType<WaitDialog>().Any(), 10));
+        }
+
+        [Fact]
+        public void Rebaseline_AsksYesNo_AndTheSidebarCancelLinkCancelsIt()
+        {
+            CdpAgentService agent = Fresh(true);
+            console.Click("muiRebaseline");
+            console.Confirm();
+            Assert.True(AgentFixture.WaitFor(() => agent.GetStatus().ResolutionActions.Contains(CdpResolutionActionType.CancelRebaseline), 5));
+
+            console.Ui(() => Call(console.Main, "ProcessStatusUpdate", false));
+            string link = console.Ui(() => new[] { "lnkTaskOne", "lnkTaskTwo", "lnkTaskThree" }.First(n =>
+                CdpResolutionActionType.CancelRebaseline.Equals(((LinkLabel)Get(console.Main, n)).Tag)));
+            console.Click(link);
+            console.Confirm();
+            Assert.True(AgentFixture.WaitFor(() => agent.GetIncrementGenerationStatus().Any(s => s.OperationResult == OperationResult.CancelError), 10));
         }
 
         [Fact]
@@ -234,6 +311,38 @@ namespace CdpClient.Tests
             About about = console.OpenForm<About>(10);
             Assert.NotNull(about);
             console.Ui(() => { about.Close(); return 0; });
+        }
+
+        [Fact]
+        public void CloseHidesToTheTray_TheTrayMenuBringsItBack_ExitAsksAndKeepsDontShowAgain()
+        {
+            Fresh(false);
+            DsaMessageBox.ClearAllDontShowFlags();
+            console.Click("muiClose");
+            Assert.True(console.WaitFor(m => !m.Visible && !m.ShowInTaskbar, 5));
+            console.Ui(() => Call(console.Main, "ContextMenuEvents", Get(console.Main, "cmiOpenConsole"), EventArgs.Empty));
+            Assert.True(console.Ui(() => console.Main.Visible && console.Main.ShowInTaskbar));
+
+            // The exit is held back here so that the console serves the other tests.
+            int closings = 0;
+            FormClosingEventHandler hold = (s, e) => { closings++; e.Cancel = true; };
+            console.Ui(() => { console.Main.FormClosing += hold; return 0; });
+            console.Main.BeginInvoke(new MethodInvoker(() => Call(console.Main, "ContextMenuEvents", Get(console.Main, "cmiExit"), EventArgs.Empty)));
+            console.Confirm(true);
+            Assert.True(AgentFixture.WaitFor(() => closings == 1, 5));
+            Guid closeGuid = (Guid)typeof(Main).GetField("_CloseMessageGuid", Any).GetValue(null);
+            Assert.True(DsaMessageBox.DontShow(closeGuid));
+
+            // Asked no more: the next exit closes at once.
+            console.Click("muiExit");
+            Assert.True(AgentFixture.WaitFor(() => closings == 2, 5));
+            console.Ui(() =>
+            {
+                console.Main.FormClosing -= hold;
+                typeof(Main).GetField("m_closeMenuSelected", Any).SetValue(console.Main, false);
+                return 0;
+            });
+            DsaMessageBox.ClearAllDontShowFlags();
         }
 
         [Fact]

@@ -28,9 +28,7 @@ namespace CdpClient.Tests
             m_agent = agent;
         }
 
-        // Each screen runs on its own thread as on the console's UI thread, but without the WinForms
-        // synchronization context: under Mono a WCF call made on a thread that has it can wait for that
-        // same (blocked) thread until the call times out.
+        // Each screen runs on its own thread, as on the console's UI thread.
         private static void OnUiThread(Action body)
         {
             Exception error = null;
@@ -38,9 +36,7 @@ namespace CdpClient.Tests
             {
                 try { body(); }
                 catch (Exception e) { error = e; }
-                finally { WindowsFormsSynchronizationContext.AutoInstall = true; }
             });
-            WindowsFormsSynchronizationContext.AutoInstall = false;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             thread.Join();

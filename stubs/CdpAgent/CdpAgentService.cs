@@ -61,6 +61,9 @@ namespace CdpAgent
 
         public CdpAgentService()
         {
+            // The installed agent owns the product's data folder, where the console keeps its
+            // "don't show again" file (DsaMessageBox); nothing else makes it on this machine.
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TalviVel", "CDP"));
             m_timer = new Timer(delegate { lock (m_lock) { Advance(); } }, null, 1000, 1000);
         }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Security;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using LoggerSpace;
 using Xunit;
 
@@ -127,6 +128,14 @@ namespace CdpClient.Tests
                 .Select(l => int.Parse(Regex.Match(l, @"^\d{4} .* Error: line (\d{3})$").Groups[1].Value))
                 .ToArray();
             Assert.Equal(Enumerable.Range(last - numbers.Length, numbers.Length), numbers);
+
+            // A limit of 0 keeps only the line just written: the trim finds no CR LF after its cut.
+            string zeroPath = Path.Combine(m_dir, "zero.log");
+            LoggerHost zero = Open(LogDest.None, "LogFilePath", zeroPath, "LogFileMaxSize", "0");
+            zero.Write(LogLevel.Error, "first");
+            Assert.True(Task.Run(() => zero.Write(LogLevel.Error, "second")).Wait(10000));
+            zero.Close();
+            Assert.Equal(new[] { "LoggerTests Sub Error: second" }, File.ReadAllLines(zeroPath));
         }
 
         [Fact]

@@ -499,7 +499,7 @@ namespace sspNativeLib
 
         internal static CCacheNode* CCacheNode_CopyConstruct(CCacheNode* e, CCacheNode* Node)
         {
-            return e;
+            return CCacheNode_Assign(e, Node);
         }
 
         /// <summary>
@@ -549,7 +549,11 @@ namespace sspNativeLib
             ulong otherStart = ((ulong*)Node2)[SOURCE_BLOCK];
             if (node[SOURCE_BLOCK] < otherStart)
             {
-                node[NUM_BLOCKS] = otherStart - node[SOURCE_BLOCK];
+                // A node that ends before Node2 starts keeps its count.
+                if (node[SOURCE_BLOCK] + node[NUM_BLOCKS] > otherStart)
+                {
+                    node[NUM_BLOCKS] = otherStart - node[SOURCE_BLOCK];
+                }
             }
             else
             {
@@ -678,8 +682,7 @@ namespace sspNativeLib
 
         internal static CIndexNode* CIndexNode_CopyConstruct(CIndexNode* e, CIndexNode* Node)
         {
-            CCacheNode_Construct((CCacheNode*)e);
-            return e;
+            return CIndexNode_Assign(e, Node);
         }
 
         internal static void CIndexNode_Set(CIndexNode* e, ulong SourceBlock, ulong NumBlocks, ulong StorageBlock, ulong IncrNumber)

@@ -37,6 +37,7 @@ namespace Wizard.Controls
             set
             {
                 _displayText = value;
+                this.Invalidate();
             }
         }
 
@@ -72,6 +73,7 @@ namespace Wizard.Controls
                 Rectangle myRect = new Rectangle(LeftStart, TopStart, TotalWidth, Height);
 
                 e.Graphics.DrawString(_displayText, this.Font, drawingBrush, myRect);
+                drawingBrush.Dispose();
             }
         }
 

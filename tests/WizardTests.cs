@@ -177,6 +177,24 @@ namespace CdpClient.Tests
         }
 
         [Fact]
+        public void StepIndicator_RepaintsWhenAPageChangesItsCaption()
+        {
+            Assert.True(Ui(() =>
+            {
+                using (Form form = new Form())
+                {
+                    Wizard.Controls.WizardStepIndicator step = new Wizard.Controls.WizardStepIndicator();
+                    form.Controls.Add(step);
+                    form.Show();
+                    bool invalidated = false;
+                    step.Invalidated += delegate { invalidated = true; };
+                    step.DisplayText = "Restore the drives";
+                    return invalidated;
+                }
+            }));
+        }
+
+        [Fact]
         public void ConfigureFinish_SplitsThePoolBudgetOverThisMachinesDrives_AndPollsTheBaselineToSuccess()
         {
             WizConfigureData data = new WizConfigureData();

@@ -193,6 +193,13 @@ namespace CdpClient.Tests
             Assert.Equal("CDP is not configured", console.Ui(() => DashLabel(console.Main, "lblMainHeader")));
             Assert.Equal("CDP Console", console.Ui(() => console.Main.Text));
             Assert.True(console.Ui(() => ((NotifyIcon)Get(console.Main, "niNotify")).Icon != null));
+
+            // The tray's quick status before any status came in: nothing to show, and no crash.
+            console.Ui(() =>
+            {
+                typeof(Main).GetField("m_status", Any).SetValue(console.Main, null);
+                return Call(console.Main, "ContextMenuEvents", Get(console.Main, "cmiCdpStatus"), EventArgs.Empty);
+            });
         }
 
         [Fact]
@@ -220,6 +227,19 @@ namespace CdpClient.Tests
             Fresh(true).StopIncrementGeneration();
             Assert.True(console.WaitFor(m => DashLabel(m, "lblCDPStatusValue") == "Stopped", 10));
             Assert.Equal("Start CDP Agent", StartWizard());
+        }
+
+        [Fact]
+        public void BackupDriveConfigFile_ItsSetsAndPoolDrivesAreReadAcrossBlankLines()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { "[$APP$CDP_SCHEMA_1-V1.1]", "VOL_1=1", "", "VOL_2=1", "",
+                "[$SET$VOL_1]", "ImageRoot=D:\\CDP\\1", "NumDevices=1", "ProtectedDevice1=C:", "",
+                "[$SET$VOL_2]", "ImageRoot=E:\\CDP\\2", "NumDevices=1", "ProtectedDevice1=C:" });
+            object[] args = { file, "CDP_SCHEMA_1-V1.1", null };
+            Assert.Equal(new[] { "VOL_1", "VOL_2" }, (List<string>)Call(typeof(Main).Assembly.GetType("TalviVel.Cdp.Client.OPC_SIMReg"), "GetSetsFrom", args));
+            Assert.Equal(new[] { "D:\\", "E:\\" }, (List<string>)args[2]);
+            System.IO.File.Delete(file);
         }
 
         // Start from the menu; gives the title of the wizard it opens, once that is closed again (a
@@ -318,6 +338,9 @@ namespace CdpClient.Tests
         {
             Fresh(false);
             DsaMessageBox.ClearAllDontShowFlags();
+            // The data folder isn't there yet: ticking "don't show again" makes it.
+            string dsaFile = (string)typeof(DsaMessageBox).GetField("DSA_FILE_NAME", Any).GetValue(null);
+            System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(dsaFile), true);
             console.Click("muiClose");
             Assert.True(console.WaitFor(m => !m.Visible && !m.ShowInTaskbar, 5));
             console.Ui(() => Call(console.Main, "ContextMenuEvents", Get(console.Main, "cmiOpenConsole"), EventArgs.Empty));

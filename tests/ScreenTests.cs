@@ -131,6 +131,32 @@ namespace CdpClient.Tests
         }
 
         [Fact]
+        public void RecoveryPoints_PageSizeChangeKeepsThePage_AndPagingGoesOnFromThePageShown()
+        {
+            OnUiThread(() =>
+            {
+                AgentWithPoints(12);
+                RecoveryPoints dash = new RecoveryPoints(new CdpServiceProxy());
+                using (Host(dash))
+                {
+                    IncrementListView list = Find<IncrementListView>(dash, "recoveryList");
+                    ToolStrip pager = Find<ToolStrip>(list, "tsPager");
+                    ToolStripItemCollection sizes = ((ToolStripDropDownButton)pager.Items["tsddPageSize"]).DropDownItems;
+
+                    // Page 3 of 3 per page, then 10 per page: the last of its 2 pages, then back to the first.
+                    sizes[0].PerformClick();
+                    pager.Items["tsbtnMoveNext"].PerformClick();
+                    pager.Items["tsbtnMoveNext"].PerformClick();
+                    Assert.Equal(new[] { 4, 5, 6 }, Numbers(list));
+                    sizes[1].PerformClick();
+                    Assert.Equal(new[] { 1, 2 }, Numbers(list));
+                    pager.Items["tsbtnMovePrevious"].PerformClick();
+                    Assert.Equal(Enumerable.Range(3, 10).ToArray(), Numbers(list));
+                }
+            });
+        }
+
+        [Fact]
         public void RecoverDash_ListsThePointsAndMountsItIsGivenAndItsLinksRaiseTheirActions()
         {
             OnUiThread(() =>

@@ -67,6 +67,8 @@ namespace TalviVel.Cdp.Client
                     WriteLogApiError(String.Format("Proxy faulted creating new CdpServiceProxy"), null);
                     try
                     {
+                        // A faulted channel can't be closed, only aborted; that releases it.
+                        m_clientService.Abort();
                         m_clientService = new CdpClientServiceClient();
                     }
                     catch (Exception ex)
@@ -166,6 +168,9 @@ namespace TalviVel.Cdp.Client
             //status with the approriate error message and state.
             if (errorOccurred)
             {
+                // The agent may have answered with no status at all.
+                if (status == null)
+                    status = new CdpServiceStatus();
                 status.StatusMessage = "Unable to connect to the CDP Agent";
                 status.CdpServiceState = CdpServiceState.Unknown;
                 status.CdpServiceStatusType = CdpServiceStatusType.Error;

@@ -443,7 +443,9 @@ namespace TalviVel.Cdp.Client
                     h.Guids.Add(theGuid);
                 }
 
-                // FileShare.None keeps any other reader or writer out while the list is written.
+                // The folder may not exist yet. FileShare.None keeps any other reader or writer
+                // out while the list is written.
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(DSA_FILE_NAME));
                 using (System.IO.FileStream f = new System.IO.FileStream(DSA_FILE_NAME,
                                                         System.IO.FileMode.OpenOrCreate,
                                                         System.IO.FileAccess.Write,
@@ -533,7 +535,9 @@ namespace TalviVel.Cdp.Client
             // Title width is the measured caption plus 40, capped at half the primary screen.
             // Example: a 700-pixel caption on a 1280-wide screen gives 640.
             _minTitleWidth = 40;
-            Size titleTextSize = CreateGraphics().MeasureString(_caption, SystemFonts.CaptionFont).ToSize();
+            Graphics g = CreateGraphics();
+            Size titleTextSize = g.MeasureString(_caption, SystemFonts.CaptionFont).ToSize();
+            g.Dispose();
             _minTitleWidth+=titleTextSize.Width;
 			Rectangle rScreen = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
 			if (_minTitleWidth>rScreen.Width/2)
@@ -550,10 +554,12 @@ namespace TalviVel.Cdp.Client
 			Rectangle rScreen = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
 
 			// Measure the height of one line of text, added when the text has to scroll
-			SizeF size=CreateGraphics().MeasureString("A",this._tb.Font);
+			Graphics g=CreateGraphics();
+			SizeF size=g.MeasureString("A",this._tb.Font);
 			int extraHeight=size.ToSize().Height;
 			
-			Size textBoxSize=CreateGraphics().MeasureString(_text,this._tb.Font).ToSize();
+			Size textBoxSize=g.MeasureString(_text,this._tb.Font).ToSize();
+			g.Dispose();
 			Rectangle rectText=new Rectangle(0,0,textBoxSize.Width,textBoxSize.Height);
 			// Text wider than half the primary screen is halved in width and given a vertical
 			// scroll bar, plus one line of height. Example: 1000-pixel text becomes 1000/2 + 12 -

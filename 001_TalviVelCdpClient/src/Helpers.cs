@@ -523,15 +523,21 @@ namespace TalviVel.Cdp.Client
                     wow64Value = IntPtr.Zero;
                 }
 
-                Process process = new Process();
-                process.EnableRaisingEvents = false;
-                process.StartInfo.FileName = commandLineName;
-                process.Start();
-
-                // Redirection is restored only after Start has run. If Start throws, this line is
-                // skipped and redirection stays off on this thread.
-                if (wow64Result && wow64Value != IntPtr.Zero)
-                    NativeMethods.Wow64RevertWow64FsRedirection(wow64Value);
+                try
+                {
+                    using (Process process = new Process())
+                    {
+                        process.EnableRaisingEvents = false;
+                        process.StartInfo.FileName = commandLineName;
+                        process.Start();
+                    }
+                }
+                finally
+                {
+                    // Redirection is restored once Start has run, also when it throws.
+                    if (wow64Result && wow64Value != IntPtr.Zero)
+                        NativeMethods.Wow64RevertWow64FsRedirection(wow64Value);
+                }
             }
             catch (Exception ex) { LoggerHelper.WriteException("LaunchProcess Error", ex); }
 

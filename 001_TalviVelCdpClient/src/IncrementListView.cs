@@ -213,6 +213,9 @@ namespace TalviVel.Cdp.Client
             // pager
             this.toolStripLabel4.Text = string.Format("{0}", this.PageInfo.NumberPages);
             this.txtPageNumber.Text = string.Format("{0}", this.PageInfo.Page);
+            // The loaded page is the one Next, Previous and refreshes go on from.
+            this.txtPageNumber.Tag = this.PageInfo.Page;
+            _pageNumber = this.PageInfo.Page;
         }
 
         /// <summary>
@@ -360,8 +363,9 @@ namespace TalviVel.Cdp.Client
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LoggerHelper.WriteException("IncrementListView.cmsImageActions_ItemClicked", ex);
             }
         }
 
@@ -414,10 +418,14 @@ namespace TalviVel.Cdp.Client
                         }
                     }
                 }
-                this.ResumeLayout();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LoggerHelper.WriteException("IncrementListView.cmsImageActions_Opening", ex);
+            }
+            finally
+            {
+                this.ResumeLayout();
             }
         }
 
@@ -555,7 +563,7 @@ namespace TalviVel.Cdp.Client
                 ListViewHitTestInfo info = this.lvRecoveryPoints.HitTest(e.X, e.Y);
                 if (info.Item != null)
                 {
-                    this.cmsImageActions.Show(this, e.X, e.Y);
+                    this.cmsImageActions.Show(this.lvRecoveryPoints, e.X, e.Y);
                 }
             }
         }

@@ -230,6 +230,7 @@ namespace TalviVel.Cdp.Client
 							{
 								About frm = new About(m_cdpPrxySvc);
 								frm.ShowDialog(this);
+								frm.Dispose();
 							}
 
 							break;
@@ -253,7 +254,7 @@ namespace TalviVel.Cdp.Client
 							break;
 						case CdpAction.HelpIndex:
 
-							Helpers.LaunchHelpFile(this, HelpNavigator.TableOfContents, m_appRootPath);
+							Helpers.LaunchHelpFile(this, HelpNavigator.Index, m_appRootPath);
 							break;
 						case CdpAction.LogView:
 							using (new WaitCursor())
@@ -273,6 +274,7 @@ namespace TalviVel.Cdp.Client
 								CdpWizard frm = new CdpWizard(WizardType.Mount, m_cdpPrxySvc, data as InterationInfo);
 								frm.ExecuteCdpAction += CdpActionEvent;
 								result = frm.ShowDialog(this);
+								frm.Dispose();
 
 								if (result != DialogResult.Cancel)
 								{
@@ -293,6 +295,7 @@ namespace TalviVel.Cdp.Client
 								CdpWizard frm = new CdpWizard(WizardType.Restore, m_cdpPrxySvc, data as InterationInfo);
 								frm.ExecuteCdpAction += CdpActionEvent;
 								result = frm.ShowDialog(this);
+								frm.Dispose();
 
 								if (result != DialogResult.Cancel)
 								{
@@ -361,6 +364,7 @@ namespace TalviVel.Cdp.Client
 										                              data as InterationInfo);
 										frm.ExecuteCdpAction += CdpActionEvent;
 										result = frm.ShowDialog(this);
+										frm.Dispose();
 
 										if (result != DialogResult.Cancel)
 										{
@@ -1229,7 +1233,10 @@ namespace TalviVel.Cdp.Client
 			}
 			else if (cmiCdpStatus.Equals(sender))
 			{
-				// m_status stays null until the first status update has been processed.
+				// m_status stays null until the first status update has been processed; until then
+				// there is no status to show.
+				if (m_status == null)
+					return;
 				string alertMsg = string.Format(Resources.MainDash_AlertMessageFormat,
 												m_status.CdpServiceStatusType, m_status.StatusMessage, m_status.CdpServiceState);
 				PopAlert("CDP Quick Status", alertMsg);

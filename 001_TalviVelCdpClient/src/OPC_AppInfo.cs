@@ -49,6 +49,7 @@ namespace TalviVel.Cdp.Client
                     appKey.Close();
                     sbsImgMngrKey.DeleteSubKeyTree(_appName);
                 }
+                sbsImgMngrKey.Close();
             }
             catch (System.Exception ex)
             {
@@ -108,6 +109,7 @@ namespace TalviVel.Cdp.Client
 
                     appKey.Close();
                 }
+                imageManagerKey.Close();
             }
             catch (System.Exception ex)
             {

@@ -246,7 +246,9 @@ namespace TalviVel.Cdp.Client
 
                     while ((line = reader.ReadLine()) != null)
                     {
-                        // An empty line makes line[0] throw, and the whole read then fails.
+                        // Blank lines within or after a section are skipped.
+                        if (line.Length == 0)
+                            continue;
                         if (line[0] == '[')
                             break;
                         int index = line.IndexOf("=");

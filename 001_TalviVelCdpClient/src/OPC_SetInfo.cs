@@ -44,9 +44,9 @@ namespace TalviVel.Cdp.Client
                 // Devices are numbered from 1 in the file: ProtectedDevice1 ... ProtectedDeviceN.
                 string tagString = string.Format("ProtectedDevice{0}", deviceIndex + 1);
                 string deviceName = setData[tagString];
-                // Problems are only logged. A name shorter than two characters throws here, before
-                // the length check runs.
-                if ((deviceName[1] != ':') || (deviceName.Length != 2))
+                // A name that is not a letter and a colon is logged, and OPC_LogData.Exception
+                // throws.
+                if ((deviceName.Length != 2) || (deviceName[1] != ':'))
                 {
                     OPC_LogData.Exception(string.Format("SetInfo unexpected device name {0}", deviceName));
                 }
@@ -114,6 +114,7 @@ namespace TalviVel.Cdp.Client
                 setKey.SetValue("ImageMaxArchivedCount", _imageMaxArchivedCount, RegistryValueKind.DWord);
                 setKey.SetValue("ImageMaxArchivedTime", _imageMaxArchivedTime, RegistryValueKind.DWord);
                 setKey.SetValue("ImagePath", _imagePath, RegistryValueKind.String);
+                setKey.Close();
             }
             catch (System.Exception ex)
             {

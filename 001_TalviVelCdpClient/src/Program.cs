@@ -54,7 +54,7 @@ namespace TalviVel.Cdp.Client
                         foreach (System.Diagnostics.Process appProcess in appProcesses)
                         {
                             // check to see if it is the current windowed process
-                            if (appProcess != Process.GetCurrentProcess())
+                            if (appProcess.Id != Process.GetCurrentProcess().Id)
                             {
                                 // check if process is running under the same security context
                                 if (appProcess.SessionId == Process.GetCurrentProcess().SessionId)
@@ -135,7 +135,7 @@ namespace TalviVel.Cdp.Client
 
                 // Removing "vshost." lets a debugger-hosted executable compare equal to the
                 // installed path.
-                if (string.Compare(appLocation, apcurrentproc.MainModule.FileName.Replace("vshost.", string.Empty), true) == 0)
+                if (string.Compare(appLocation, appProcess.MainModule.FileName.Replace("vshost.", string.Empty), true) == 0)
                 {
                     maxRefCount = maxRefCount + 1;
                 }

@@ -93,7 +93,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
             }
 
             this.lblDriveToProtectValue.Text = lv_drives;
-            this.lblBackupLocationValue.Text = this.m_data.DestinationDrive.Name;            
+            this.lblBackupLocationValue.Text = this.m_data.DestinationDrive == null ? string.Empty : this.m_data.DestinationDrive.Name;            
             // Interval is held in seconds and shown in minutes with integer division, so 600
             // displays as 10.
             this.lblIntervalValue.Text = string.Format(Properties.Resources.WizConfig_Interval, this.m_data.Interval / 60);

@@ -309,6 +309,57 @@ namespace CdpClient.Tests
             }
         }
 
+        // DestDrives' combo lists no NTFS drive here; the test puts this machine's drive in as the
+        // page's reload lists it on Windows, and picks it.
+        private static void PickBackupDrive(Shown wizard)
+        {
+            wizard.Ui(() =>
+            {
+                ComboBox combo = wizard.Find<ComboBox>("cboBackupLocation");
+                object item = new ComboboxListItem<string, DriveListItem>(s_drives[0].Name, new DriveListItem("backup", s_drives[0]));
+                combo.Items.Add(item);
+                combo.SelectedItem = item;
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void Back_ToAConfigurePage_ShowsItAgain_WithTheEarlierChoices()
+        {
+            WizConfigureData data = new WizConfigureData();
+            using (Shown wizard = new Shown(() =>
+            {
+                WizardSheet sheet = new WizardSheet();
+                sheet.Pages.Add(new DestDrives(data, null));
+                sheet.Pages.Add(new WizardPage { Name = "After" });
+                return sheet;
+            }))
+            {
+                NumericUpDown size = wizard.Find<NumericUpDown>("nudSize");
+                PickBackupDrive(wizard);
+                wizard.Ui(() => size.Value = Math.Round(size.Maximum / 2));
+                wizard.Press("nextButton");
+                int chosen = data.TotalSinglePoolSize;
+                Assert.True(chosen > 0);
+                wizard.Press("backButton");
+                PickBackupDrive(wizard);
+                wizard.Press("nextButton");
+                Assert.Equal("After", wizard.Page);
+                Assert.Equal(chosen, data.TotalSinglePoolSize);
+            }
+
+            Protect();
+            using (Shown wizard = new Shown(() => new CdpWizard(WizardType.Configure, new CdpServiceProxy(), null)))
+            {
+                // Not keeping the settings clears the backup drive, among the rest.
+                wizard.Ui(() => wizard.Find<CheckBox>("cbDefaultSettings").Checked = false);
+                wizard.Press("nextButton");
+                wizard.Press("backButton");
+                Assert.Equal("ImageExists", wizard.Page);
+                Assert.Equal(string.Empty, wizard.Find<Label>("lblBackupLocationValue").Text);
+            }
+        }
+
         [Fact]
         public void Next_IsRefused_WhileThePageInputIsBad()
         {

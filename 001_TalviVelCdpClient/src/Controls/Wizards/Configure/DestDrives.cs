@@ -74,7 +74,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 string previousDestDrive = DriveInfoHelper.CleanName(m_data.DestinationDrive);
                 foreach (ComboboxListItem<string, DriveListItem> item in cboBackupLocation.Items)
                 {
-                    if (DriveInfoHelper.CleanName(item.MyData.DriveInfo) == previousDestDrive)
+                    if (DriveInfoHelper.CleanName(item.Key) == previousDestDrive)
                     {
                         cboBackupLocation.SelectedItem = item;
                         break;
@@ -99,7 +99,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 this.m_data.DestinationDrive = item.MyData.DriveInfo;
                 // The selected size is halved and turned into megabytes, e.g. 4,294,967,296 bytes
                 // gives 2,147,483,648 and then 2048. UpdateMemoryControl doubles
-                // TotalSinglePoolSize to restore a selection.
+                // TotalSinglePoolSize and turns it back into bytes to restore a selection.
                 this.m_data.TotalSinglePoolSize = Convert.ToInt32(((this.memorySizer1.ValueSelected / 2) / 1048576));
             }
             else
@@ -265,8 +265,8 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                     #endregion
 
 
-                    // make sure at least 2*largest size is selected
-                    Int32 selected = m_data.TotalSinglePoolSize * 2;
+                    // make sure at least 2*largest size is selected; the stored half is in MiB
+                    Int64 selected = (Int64)m_data.TotalSinglePoolSize * 2 * 1048576;
                     if (this.memorySizer1.ValueMin <= selected && this.memorySizer1.ValueMax >= selected)
                     {
                         this.memorySizer1.ValueSelected = selected;

@@ -361,6 +361,24 @@ namespace CdpClient.Tests
         }
 
         [Fact]
+        public void RestoreSourceDrive_LoadsTheCheckedRowsDestinations_WhenTheConfigurationListsNoProtectedDrives()
+        {
+            InterationInfo point = Protect();
+            WizRestoreData data = new WizRestoreData(new CdpImageConfiguration { BackupDrive = s_drives[0].Name, ProtectedDrives = null }) { IterationInfo = point };
+            using (Shown wizard = new Shown(() =>
+            {
+                WizardSheet sheet = new WizardSheet();
+                // Protection still running: protected drives would be refused as destinations.
+                sheet.Pages.Add(new SourceDrive(data, false, new CdpServiceProxy()));
+                return sheet;
+            }))
+            {
+                // The point's only drive is checked at once; its list gets at least the empty entry.
+                Assert.NotEqual(0, wizard.Ui(() => ((DriveAssignment)wizard.Find<FlowLayoutPanel>("pnlDrives").Controls[0]).DriveList.Items.Count));
+            }
+        }
+
+        [Fact]
         public void Next_IsRefused_WhileThePageInputIsBad()
         {
             // No drive of this machine is NTFS, so nothing can be ticked and SourceDrives keeps the wizard.

@@ -184,7 +184,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                                 // Protected drives are refused as destinations only while the
                                 // service is still running; once it has been stopped they may be
                                 // restored over.
-                                if (!m_cdpStoped)
+                                if (!m_cdpStoped && m_data.ImageConfiguration.ProtectedDrives != null)
                                 {
                                     foreach (ImageDrive id in m_data.ImageConfiguration.ProtectedDrives)
                                     {

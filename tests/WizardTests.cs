@@ -379,6 +379,28 @@ namespace CdpClient.Tests
         }
 
         [Fact]
+        public void ConfigureFinish_WhenThePoolSplitFails_ReportsIt_AndOffersBack()
+        {
+            WizConfigureData data = new WizConfigureData { DestinationDrive = s_drives[0], Interval = 600, TotalSinglePoolSize = 50000 };
+            data.SourceDriveInfo.Add(DriveInfoHelper.CleanName(s_drives[0]), s_drives[0]);
+            // No protected drive was ready when DestDrives summed their sizes.
+            data.TotalDriveSize = 0;
+
+            using (Shown wizard = new Shown(() =>
+            {
+                WizardSheet sheet = new WizardSheet();
+                sheet.Pages.Add(new ConfigureFinish(data, new CdpServiceProxy(), true));
+                return sheet;
+            }))
+            {
+                Assert.True(wizard.WaitFor("backButton", 30));
+                // The split's own error, not the agent's answer to a configuration protecting nothing.
+                Assert.Contains(new DivideByZeroException().Message, wizard.Find<Label>("lblResult").Text);
+            }
+            Assert.Null(m_proxy.GetCurrentImageConfiguration());
+        }
+
+        [Fact]
         public void Next_IsRefused_WhileThePageInputIsBad()
         {
             // No drive of this machine is NTFS, so nothing can be ticked and SourceDrives keeps the wizard.

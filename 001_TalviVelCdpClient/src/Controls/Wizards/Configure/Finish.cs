@@ -162,7 +162,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
         /// left over, positive or negative, is then shared in proportion to each drive's total
         /// size. For example, with a 10000 MiB budget and two drives starting at 3000 and 1000 MiB,
         /// sized 300 GB and 100 GB, the 6000 MiB left splits 4500/1500, giving 7500 and 2500. Any
-        /// exception is logged and an empty array is returned, so no drive is protected.
+        /// exception is logged and thrown on, so the worker reports the failure and sends nothing.
         /// </summary>
         private ImageDrive[] GetDrives(WizConfigureData data)
         {
@@ -279,7 +279,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
             catch (Exception e)
             {
                 LoggerHelper.LogException("GetDrives:Error", e);
-                return new ImageDrive[0];
+                throw;
             }
             return drives.ToArray();
         }

@@ -16,8 +16,8 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
         #region Variables
         private WizConfigureData m_data;
         /// <summary>
-        /// Row index of the last day cell opened by a click; reset on each activation so the first
-        /// click on row 0 does not open its dropdown.
+        /// Row index of the last day cell opened by a click; reset to no row on each activation so
+        /// the first click on any row, row 0 included, opens its dropdown.
         /// </summary>
         private int _lastRowEdited = 0;
 
@@ -105,7 +105,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
             // 600 shows as 10 and saves back as 600.
             this.txtInterval.Text = string.Format(CultureInfo.CurrentCulture, Properties.Resources.WizConfig_Increment_Interval, (this.m_data.Interval / 60));
 
-            this._lastRowEdited = 0;
+            this._lastRowEdited = -1;
         }
         
         private void Interval_WizardNext(object sender, WizardPageEventArgs e)

@@ -95,6 +95,8 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Mount
             _lblProgress.Text = String.Format(Resources.WizRestore_FinishSummary, m_data.SourceDrive, m_data.DestinationDrive);
 
             lblSummary.Text = String.Empty;
+            // Completion hides the bar, so each new mount shows it again.
+            _progressBar.Visible = true;
             // The mount runs on a background thread so the page stays responsive. Finish_SetActive
             // runs again on every visit, so each return to this page starts a new mount.
             bwMountDrive.RunWorkerAsync(m_data);

@@ -77,7 +77,9 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Mount
 			recoveryList.LoadIncrementList();
 
 			// Clearing first keeps rows from an earlier visit, including the seven designer
-			// placeholders, from piling up beside the new ones.
+			// placeholders, from piling up beside the new ones; they are disposed, not just removed.
+			for (int i = pnlDrives.Controls.Count - 1; i >= 0; i--)
+				pnlDrives.Controls[i].Dispose();
 			pnlDrives.Controls.Clear();
 
 			//add drive available in the source drive list

@@ -80,9 +80,11 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
 
                 lblMessage.Text = String.Empty;
 
-                // Wipes the seven designer placeholder rows, so the panel holds exactly one
-                // DriveAssignment per key of DriveSizeList, in that order, each time the page
-                // becomes active.
+                // Wipes (and disposes) the seven designer placeholder rows and an earlier visit's
+                // rows, so the panel holds exactly one DriveAssignment per key of DriveSizeList, in
+                // that order, each time the page becomes active.
+                for (int i = pnlDrives.Controls.Count - 1; i >= 0; i--)
+                    pnlDrives.Controls[i].Dispose();
                 pnlDrives.Controls.Clear();
                 foreach (string key in m_data.IterationInfo.DriveSizeList.Keys)
                 {

@@ -200,8 +200,9 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                                         (ctl.RestoreDrive) &&
                                         (ctl.DriveList.SelectedItem != null))
                                     {
-                                        LoggerHelper.LogMessage("Exclude Drive: " + ctl.DriveName);
-                                        skipThisDrivesTargetDrives.Add(new KeyValuePair<string, string>(DriveInfoHelper.CleanName(ctl.DriveName), Resources.WizRestore_SelectedDriveLabel));
+                                        string chosen = ((ComboboxListItem<string, DriveListItem>)ctl.DriveList.SelectedItem).Key;
+                                        LoggerHelper.LogMessage("Exclude Drive: " + chosen);
+                                        skipThisDrivesTargetDrives.Add(new KeyValuePair<string, string>(DriveInfoHelper.CleanName(chosen), Resources.WizRestore_SelectedDriveLabel));
                                     }
                                 }
 

@@ -56,6 +56,10 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
             catch (Exception ex)
             {
                 string error = ex.Message;
+                TalviVel.Cdp.Service.LoggerHelper.LogException("SourceDrives_SetActive", ex);
+                SetWizardButtons(WizardButtons.Back | WizardButtons.Next);
+                lblMessage.Text = error;
+                lblMessage.Visible = true;
             }
         }
 

@@ -117,7 +117,10 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 {
                     Control control = this.tlpImgSummary.Controls[index];
                     if (control.Name == "AddedLabel")
+                    {
                         this.tlpImgSummary.Controls.Remove(control);
+                        control.Dispose();
+                    }
                 }
 
                 string buildTimeList = this.m_data.BuildTimeList();

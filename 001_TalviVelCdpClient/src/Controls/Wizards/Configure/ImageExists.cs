@@ -66,6 +66,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 if (control.Name == "AddedLabel")
                 {
                     this.tlpImgSummary.Controls.Remove(control);
+                    control.Dispose();
                 }
             }
 

@@ -335,6 +335,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
             dlg.ShowDialog(this);
 
             RecoverPoolDlg.RecoverPoolOptions selection = dlg.SelectedOption;
+            dlg.Dispose();
             
             // stop incremental generation and remove the current configuration
             if (selection != RecoverPoolDlg.RecoverPoolOptions.Cancel)

@@ -80,9 +80,11 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
 
                 lblMessage.Text = String.Empty;
 
-                // Wipes the seven designer placeholder rows, so the panel holds exactly one
-                // DriveAssignment per key of DriveSizeList, in that order, each time the page
-                // becomes active.
+                // Wipes (and disposes) the seven designer placeholder rows and an earlier visit's
+                // rows, so the panel holds exactly one DriveAssignment per key of DriveSizeList, in
+                // that order, each time the page becomes active.
+                for (int i = pnlDrives.Controls.Count - 1; i >= 0; i--)
+                    pnlDrives.Controls[i].Dispose();
                 pnlDrives.Controls.Clear();
                 foreach (string key in m_data.IterationInfo.DriveSizeList.Keys)
                 {
@@ -184,7 +186,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                                 // Protected drives are refused as destinations only while the
                                 // service is still running; once it has been stopped they may be
                                 // restored over.
-                                if (!m_cdpStoped)
+                                if (!m_cdpStoped && m_data.ImageConfiguration.ProtectedDrives != null)
                                 {
                                     foreach (ImageDrive id in m_data.ImageConfiguration.ProtectedDrives)
                                     {
@@ -198,8 +200,9 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                                         (ctl.RestoreDrive) &&
                                         (ctl.DriveList.SelectedItem != null))
                                     {
-                                        LoggerHelper.LogMessage("Exclude Drive: " + ctl.DriveName);
-                                        skipThisDrivesTargetDrives.Add(new KeyValuePair<string, string>(DriveInfoHelper.CleanName(ctl.DriveName), Resources.WizRestore_SelectedDriveLabel));
+                                        string chosen = ((ComboboxListItem<string, DriveListItem>)ctl.DriveList.SelectedItem).Key;
+                                        LoggerHelper.LogMessage("Exclude Drive: " + chosen);
+                                        skipThisDrivesTargetDrives.Add(new KeyValuePair<string, string>(DriveInfoHelper.CleanName(chosen), Resources.WizRestore_SelectedDriveLabel));
                                     }
                                 }
 

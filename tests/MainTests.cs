@@ -125,9 +125,15 @@ namespace CdpClient.Tests
                 Main.BeginInvoke(new MethodInvoker(() => Call(Main, "ProcessMessage", Get(Main, name), EventArgs.Empty)));
             }
 
+            // A poll that meets the window while Mono recreates its handle (ShowInTaskbar changes) is
+            // refused by Invoke; it counts as not yet.
             public bool WaitFor(Func<Main, bool> condition, int seconds)
             {
-                return AgentFixture.WaitFor(() => Ui(() => condition(Main)), seconds);
+                return AgentFixture.WaitFor(() =>
+                {
+                    try { return Ui(() => condition(Main)); }
+                    catch (InvalidOperationException) { return false; }
+                }, seconds);
             }
 
             public T OpenForm<T>(int seconds) where T : Form

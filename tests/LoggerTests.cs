@@ -5,7 +5,7 @@ using System.Linq;
 using System.Security;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
+using System.Threading;
 using LoggerSpace;
 using Xunit;
 
@@ -133,7 +133,11 @@ namespace CdpClient.Tests
             string zeroPath = Path.Combine(m_dir, "zero.log");
             LoggerHost zero = Open(LogDest.None, "LogFilePath", zeroPath, "LogFileMaxSize", "0");
             zero.Write(LogLevel.Error, "first");
-            Assert.True(Task.Run(() => zero.Write(LogLevel.Error, "second")).Wait(10000));
+            // On a thread of its own, ended before the domain is unloaded: under Mono a pool thread
+            // that has run in an unloaded domain can bring the test process down later.
+            Thread writer = new Thread(() => zero.Write(LogLevel.Error, "second"));
+            writer.Start();
+            Assert.True(writer.Join(10000));
             zero.Close();
             Assert.Equal(new[] { "LoggerTests Sub Error: second" }, File.ReadAllLines(zeroPath));
         }

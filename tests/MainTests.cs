@@ -157,16 +157,18 @@ namespace CdpClient.Tests
                 });
             }
 
-            // The console is left running, its status loop stopped and the window hidden: closing it
-            // (ending its Application.Run) made the wizard tests that run after it fail under Mono.
+            // The console closes as Exit closes it, ending its message loop: under Mono an idle loop
+            // left beside the next tests' UI thread shares the X display with it.
             public void Dispose()
             {
                 Ui(() =>
                 {
                     ((System.Windows.Forms.Timer)Get(Main, "tmrStatusUpdate")).Stop();
-                    Main.Hide();
+                    typeof(Main).GetField("m_closeMenuSelected", Any).SetValue(Main, true);
+                    Main.Close();
                     return 0;
                 });
+                Assert.True(m_thread.Join(20000));
             }
         }
 

@@ -108,7 +108,7 @@ namespace LoggerSpace
 			}
 			catch(Exception e) 
 			{
-		        result = 1064;
+		        result = WinConst.ERROR_EXCEPTION_IN_SERVICE;
 				ErrorReporter.LogFileException( e, ref result);
 			}
 		}
@@ -162,10 +162,9 @@ namespace LoggerSpace
 			}
 			catch (ObjectDisposedException e)
 			{
-				String temp = e.Message;
 				// Only an ObjectDisposedException with exactly this message text is reported. Any
 				// other one is dropped here.
-				if (String.Compare("Cannot access a closed file.", temp) == 0)
+				if (String.Compare("Cannot access a closed file.", e.Message) == 0)
 				{
 
                     ErrorReporter.LogFileException(e);
@@ -210,15 +209,14 @@ namespace LoggerSpace
             {
                 long eraseTill;
                 long writeTill;
-                long size = m_maxSize;
                     
                 // Trimming happens only once the file has reached m_maxSize. The aim is about half
                 // of m_maxSize, measured back from the current end. Example: m_maxSize 10485760
                 // and curSize 10485800 give newSize 5242880 and eraseTill 5242920.
-                if (curSize >= size)
+                if (curSize >= m_maxSize)
                 {
                     // Get approximate new target file size
-                    long newSize = size/2;
+                    long newSize = m_maxSize/2;
                     eraseTill = curSize - newSize;
 
                     // Seek to the approximate point to begin reading from.
@@ -284,8 +282,7 @@ namespace LoggerSpace
                                 // The chunk size is at most fileBufSize, so the cast to int when
                                 // reading cannot overflow.
                                 long remainder = curSize - eraseTill;
-                                long tmp = fileBufSize < remainder ? fileBufSize : remainder; 
-                                sizeToCopy = tmp;
+                                sizeToCopy = fileBufSize < remainder ? fileBufSize : remainder; 
 
                                 m_fileStream.Seek(eraseTill, SeekOrigin.Begin);
                                 readSize = m_fileStream.Read(buf, 0, (int) sizeToCopy);
@@ -295,10 +292,8 @@ namespace LoggerSpace
                                 m_fileStream.Seek(writeTill, SeekOrigin.Begin);
                                 m_fileStream.Write(buf, 0, readSize);
 
-                                long bytesRead = readSize;
-
-                                eraseTill += bytesRead;
-                                writeTill += bytesRead;
+                                eraseTill += readSize;
+                                writeTill += readSize;
 
                                 if (eraseTill >= curSize)
                                 {

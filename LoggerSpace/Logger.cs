@@ -236,22 +236,20 @@ namespace LoggerSpace
 
 				// Get the proper log config.
 				LogDest dest = LogDest.None;	// Default is Nowhere
-					
-				LogDest logs = m_dest;
 
 				// The destination set is rebuilt from the opened logs only. Track is never
 				// forwarded.
-				if ( (logs & LogDest.EventLog) == LogDest.EventLog)
+				if ( (m_dest & LogDest.EventLog) == LogDest.EventLog)
 				{
                     dest = LogDest.EventLog;
 				}
 
-				if ( (logs & LogDest.File) == LogDest.File)
+				if ( (m_dest & LogDest.File) == LogDest.File)
 				{
 					dest |= LogDest.File;
 				}
 
-				if ( (logs & LogDest.Debug) == LogDest.Debug)
+				if ( (m_dest & LogDest.Debug) == LogDest.Debug)
 				{
 					dest |= LogDest.Debug;
 				}
@@ -438,16 +436,13 @@ namespace LoggerSpace
 						// folder of the executing assembly, not the working directory.
 						if (!Path.IsPathRooted(keyVal))
 						{
-							string temp;
-							temp = Path.GetFileName(m_logFilePath);
-							m_logFilePath = temp;
+							m_logFilePath = Path.GetFileName(m_logFilePath);
 
-							// Get current working directory
-							string workpath = 
+							// Get the executing assembly's folder
+							string assemblyFolder = 
 								Path.GetDirectoryName ( Assembly.GetExecutingAssembly().Location );
 			
-							temp = workpath;
-							m_logFilePath = Path.Combine(temp, m_logFilePath);
+							m_logFilePath = Path.Combine(assemblyFolder, m_logFilePath);
 						}
 					}
 					catch(System.NullReferenceException)

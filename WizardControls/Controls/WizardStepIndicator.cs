@@ -47,14 +47,13 @@ namespace Wizard.Controls
                 this.BackColor = System.Drawing.Color.Transparent;
                 Brush drawingBrush = new SolidBrush(this.ForeColor);
 
-                string mString = "X";
+                string sampleChar = "X";
 
-                Size textSize, imageSize;
-                SizeF stringSize = e.Graphics.MeasureString(mString, this.Font);
-                textSize = stringSize.ToSize();
-                imageSize = e.Graphics.MeasureString(_displayText, this.Font).ToSize();
+                Size charSize, captionSize;
+                charSize = e.Graphics.MeasureString(sampleChar, this.Font).ToSize();
+                captionSize = e.Graphics.MeasureString(_displayText, this.Font).ToSize();
                 // Caption starts one "X" width to the right of the picture's width.
-                int LeftStart = textSize.Width + _doneImage.Width;
+                int LeftStart = charSize.Width + _doneImage.Width;
                 // Clamped when the control is no wider than picture plus margin, so the division
                 // below never divides by zero.
                 int TotalWidth = this.Width - 10 - _doneImage.Width;
@@ -65,14 +64,14 @@ namespace Wizard.Controls
                 // Wrapped height estimate: lines = caption width / available width + 1, each one
                 // "X" high. For example, a 300 px caption in 125 px gives 300 / 125 + 1 = 3 lines,
                 // so 3 × 13 = 39 px.
-                int Height = (imageSize.Width / TotalWidth + 1) * textSize.Height;
+                int captionHeight = (captionSize.Width / TotalWidth + 1) * charSize.Height;
 
                 // Goes negative when the caption is taller than the control.
-                int TopStart = (this.Height - Height) / 2;
+                int TopStart = (this.Height - captionHeight) / 2;
 
-                Rectangle myRect = new Rectangle(LeftStart, TopStart, TotalWidth, Height);
+                Rectangle captionRect = new Rectangle(LeftStart, TopStart, TotalWidth, captionHeight);
 
-                e.Graphics.DrawString(_displayText, this.Font, drawingBrush, myRect);
+                e.Graphics.DrawString(_displayText, this.Font, drawingBrush, captionRect);
                 drawingBrush.Dispose();
             }
         }

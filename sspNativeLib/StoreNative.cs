@@ -328,7 +328,7 @@ namespace sspNativeLib
 
         internal static void ReadImagePoolIndex_ReadRange(ReadImagePoolIndex* e, PoolIndex_Range_t* range, ulong* piOffset, CNtStatus* ntStatus)
         {
-            CNtStatus_Set(ntStatus, File_ReadFile(*(void**)((byte*)e + 40), (void*)range, *piOffset, 24u));
+            CNtStatus_Set(ntStatus, File_ReadFile(*(void**)((byte*)e + 40), range, *piOffset, 24u));
         }
 
         internal static byte RWTempPoolIndex_IsTemporary(RWTempPoolIndex* e)
@@ -1486,7 +1486,7 @@ namespace sspNativeLib
 
         internal static void TransFileDriver_Write(TransFileDriver* e, ulong offset, byte* buf, uint bufSize, CNtStatus* ntStatus)
         {
-            CNtStatus_Set(ntStatus, File_WriteFile(*(void**)((byte*)e + 40), (void*)buf, offset, bufSize));
+            CNtStatus_Set(ntStatus, File_WriteFile(*(void**)((byte*)e + 40), buf, offset, bufSize));
         }
 
         /// <summary>
@@ -1494,7 +1494,7 @@ namespace sspNativeLib
         /// </summary>
         internal static void TransFileDriver_Read(TransFileDriver* e, void* fh, ulong offset, byte* buf, uint bufSize, CNtStatus* ntStatus)
         {
-            CNtStatus_Set(ntStatus, File_ReadFile(fh, (void*)buf, offset, bufSize));
+            CNtStatus_Set(ntStatus, File_ReadFile(fh, buf, offset, bufSize));
         }
 
         internal static void TransFileDriver_Flush(TransFileDriver* e, CNtStatus* ntStatus)

@@ -341,15 +341,15 @@ namespace TalviVel.Cdp.Client
 								}
 								else
 								{
-									bool orphanPoolMismatch = false;
-									bool configFileMissing = OPC_SIMReg.FoundOrphanPoolMismatch(
+									bool allowRecover = false;
+									bool orphanPoolMismatch = OPC_SIMReg.FoundOrphanPoolMismatch(
 										imageConfiguration.BackupDrive,
 										true, // scan orphan pools
-										ref orphanPoolMismatch);
+										ref allowRecover);
 
-									// A missing configuration file sends the user back to
+									// An orphan pool mismatch sends the user back to
 									// configuration for the chosen backup drive.
-									if (configFileMissing)
+									if (orphanPoolMismatch)
 									{
 										// this volume has an orphan pool that does not match a SIM volume.
 										// 1. Perhaps the installation on this machine was removed manually but the orphan pool was not removed.
@@ -482,8 +482,8 @@ namespace TalviVel.Cdp.Client
 							{
 								// This local dialog is separate from the _wd field, so status
 								// updates never call OkToClose on it.
-								Components.WaitDialog _wd = new Components.WaitDialog(Resources.WaitDialog_RecoveryPoint, 4, 4);
-								_wd.ShowDialog(this);
+								Components.WaitDialog waitDialog = new Components.WaitDialog(Resources.WaitDialog_RecoveryPoint, 4, 4);
+								waitDialog.ShowDialog(this);
 							}
 
 							break;
@@ -601,7 +601,7 @@ namespace TalviVel.Cdp.Client
 		/// </summary>
 		private bool CancelOperation(OperationType operationName)
 		{
-			bool didCancelOpperation = false;
+			bool didCancelOperation = false;
 			DialogResult result = DsaMessageBox.Show(this, string.Format(Resources.MainDash_MSG_CancelOperationMessage,
 			                                                             operationName),
 			                                         string.Format(Resources.MainDash_MSG_CancelOperationCaption,
@@ -612,11 +612,11 @@ namespace TalviVel.Cdp.Client
 				using (new WaitCursor())
 				{
 					m_cdpPrxySvc.CancelOperation(operationName);
-					didCancelOpperation = true;
+					didCancelOperation = true;
 				}
 			}
 
-			return didCancelOpperation;
+			return didCancelOperation;
 		}
 
 		/// <summary>
@@ -797,12 +797,12 @@ namespace TalviVel.Cdp.Client
 		/// </summary>
 		private void ProcessStatusUpdate(bool popAlert)
 		{
-			object[] statusObjaects;
+			object[] statusObjects;
 
 			try
 			{
-				statusObjaects = PopulateCdpStatusObjects();
-				ProcessStatusUpdateWorker(popAlert, statusObjaects);
+				statusObjects = PopulateCdpStatusObjects();
+				ProcessStatusUpdateWorker(popAlert, statusObjects);
 			}
 			catch (Exception ex)
 			{
@@ -1269,11 +1269,11 @@ namespace TalviVel.Cdp.Client
             {
                 try
                 {
-                    // This local hides the m_status field. The field itself is assigned inside
+                    // The m_status field is assigned inside
                     // ProcessStatusUpdateWorker.
-                    CdpServiceStatus m_status = (CdpServiceStatus)statusInfo[0];
+                    CdpServiceStatus status = (CdpServiceStatus)statusInfo[0];
 
-                    if (m_status.CdpServiceState == CdpServiceState.Unknown)
+                    if (status.CdpServiceState == CdpServiceState.Unknown)
                     {
                         MainSwitch(CdpAction.MainDash);
                     }

@@ -108,39 +108,39 @@ namespace TalviVel.Cdp.Client
                     string[] drives = new string[config.ProtectedDrives.Count];
                     for (int i = 0; i < config.ProtectedDrives.Count; i++)
                     {
-                        long lSize = 0;
-                        long nSize = 0;
-                        double pCpt = 0;
-                        StringBuilder temp = new StringBuilder();
+                        long remainingSize = 0;
+                        long poolSizeBytes = 0;
+                        double remainingFraction = 0;
+                        StringBuilder row = new StringBuilder();
                         // PoolSize is multiplied by 1024 * 1024 before it becomes the divisor. For
                         // example, PoolSize 500 gives 524,288,000, and a remaining value of
                         // 262,144,000 then shows as 50.00 % through the {1:P} format.
-                        nSize = config.ProtectedDrives[i].PoolSize * 1024 * 1024;
+                        poolSizeBytes = config.ProtectedDrives[i].PoolSize * 1024 * 1024;
                         bool valid = false;
                         // A null info, or a drive with no entry in RemainingPoolSizeList, also
                         // falls through to N/A.
-                        if (info != null && info.RemainingPoolSizeList.TryGetValue(config.ProtectedDrives[i].Drive, out lSize))
+                        if (info != null && info.RemainingPoolSizeList.TryGetValue(config.ProtectedDrives[i].Drive, out remainingSize))
                         {
-                            pCpt = lSize;
+                            remainingFraction = remainingSize;
                             // The division is done in double, so a zero pool would show Infinity
                             // or NaN. Instead, valid stays false and the drive shows N/A.
-                            if (nSize != 0)
+                            if (poolSizeBytes != 0)
                             {
-                                pCpt /= nSize;
+                                remainingFraction /= poolSizeBytes;
                                 valid = true;
                             }
                         }
                         
                         if(valid)
                         {
-                            temp.AppendFormat("\t{0}:\t\t{1:P}", config.ProtectedDrives[i].Drive, pCpt);
+                            row.AppendFormat("\t{0}:\t\t{1:P}", config.ProtectedDrives[i].Drive, remainingFraction);
                         }
                         else
                         {
-                            temp.AppendFormat("\t{0}:\t\tN/A", config.ProtectedDrives[i].Drive);    
+                            row.AppendFormat("\t{0}:\t\tN/A", config.ProtectedDrives[i].Drive);    
                         }
                         
-                        drives[i] = temp.ToString();
+                        drives[i] = row.ToString();
                     }
                     this.lstDrives.Items.AddRange(drives);
                     this.grpBackupCOnfiguration.ForeColor = SystemColors.ControlText;

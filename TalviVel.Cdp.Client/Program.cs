@@ -70,10 +70,10 @@ namespace TalviVel.Cdp.Client
 
                                         // This call only builds a proxy; connection failures
                                         // surface on the MaximizeApp call and fall into the catch.
-                                        IpcCallbackObject remove = (IpcCallbackObject)Activator.GetObject(typeof(IpcCallbackObject), "ipc://CdpClientUIIpcCallBack/MaximizeApp");
-                                        if (!remove.Equals(null))
+                                        IpcCallbackObject remote = (IpcCallbackObject)Activator.GetObject(typeof(IpcCallbackObject), "ipc://CdpClientUIIpcCallBack/MaximizeApp");
+                                        if (!remote.Equals(null))
                                         {
-                                            remove.MaximizeApp();
+                                            remote.MaximizeApp();
                                         }
                                     }
 
@@ -122,9 +122,9 @@ namespace TalviVel.Cdp.Client
         {
             // Starts at -1 so the current process, which matches itself, brings the count to zero
             // when it is the only instance.
-            int maxRefCount = -1;
-            Process apcurrentproc = Process.GetCurrentProcess();
-            Process[] appProcesses = System.Diagnostics.Process.GetProcessesByName(apcurrentproc.ProcessName);
+            int instanceCount = -1;
+            Process currentProcess = Process.GetCurrentProcess();
+            Process[] appProcesses = System.Diagnostics.Process.GetProcessesByName(currentProcess.ProcessName);
 
             string appLocation = string.Empty;
 
@@ -137,11 +137,11 @@ namespace TalviVel.Cdp.Client
                 // installed path.
                 if (string.Compare(appLocation, appProcess.MainModule.FileName.Replace("vshost.", string.Empty), true) == 0)
                 {
-                    maxRefCount = maxRefCount + 1;
+                    instanceCount = instanceCount + 1;
                 }
             }
 
-            return maxRefCount;
+            return instanceCount;
         }
 
         //bugfix GUID to throttle showing MessageBox

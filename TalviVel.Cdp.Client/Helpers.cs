@@ -294,13 +294,12 @@ namespace TalviVel.Cdp.Client
         /// Returns null when the path is not a valid drive root, when the drive is not ready, or
         /// when reading its size fails.
         /// </summary>
-        public static long? GetDriveSize(string s)
+        public static long? GetDriveSize(string drive)
         {
             long? size = default(long?);
             try
             {
-                DriveInfo driveInfo = new DriveInfo(s);
-                Int64 size2 = driveInfo.TotalSize;
+                DriveInfo driveInfo = new DriveInfo(drive);
 
                 size = driveInfo.TotalSize;
             }
@@ -487,10 +486,8 @@ namespace TalviVel.Cdp.Client
         /// </summary>
         public static System.Drawing.Icon ConvertToIcon(System.Drawing.Bitmap img)
         {
-            System.Drawing.Icon icon = null;
             IntPtr ptr = img.GetHicon();
-            icon = System.Drawing.Icon.FromHandle(ptr);
-            return icon;
+            return System.Drawing.Icon.FromHandle(ptr);
         }
 
         /// <summary>
@@ -657,7 +654,7 @@ namespace TalviVel.Cdp.Client
 			try
 			{
                 int desktopDC = NativeMethods.GetWindowDC(NativeMethods.GetDesktopWindow());
-                dpi = NativeMethods.GetDeviceCaps(desktopDC, 88);
+                dpi = NativeMethods.GetDeviceCaps(desktopDC, (int)DeviceCap.LOGPIXELSX);
                 NativeMethods.ReleaseDC(NativeMethods.GetDesktopWindow(), desktopDC);
 			}
 			catch { }

@@ -558,15 +558,15 @@ namespace TalviVel.Cdp.Client
 			SizeF size=g.MeasureString("A",this._tb.Font);
 			int extraHeight=size.ToSize().Height;
 			
-			Size textBoxSize=g.MeasureString(_text,this._tb.Font).ToSize();
+			Size textSize=g.MeasureString(_text,this._tb.Font).ToSize();
 			g.Dispose();
-			Rectangle rectText=new Rectangle(0,0,textBoxSize.Width,textBoxSize.Height);
+			Rectangle rectText=new Rectangle(0,0,textSize.Width,textSize.Height);
 			// Text wider than half the primary screen is halved in width and given a vertical
 			// scroll bar, plus one line of height. Example: 1000-pixel text becomes 1000/2 + 12 -
 			// 12 = 500 wide.
 			if(rectText.Width>rScreen.Width/2)
 			{
-				rectText=new Rectangle(0,0,textBoxSize.Width/2+12,textBoxSize.Height+extraHeight);
+				rectText=new Rectangle(0,0,textSize.Width/2+12,textSize.Height+extraHeight);
 				_tb.ScrollBars=ScrollBars.Vertical;
 				rectText.Width-=12;
 			}
@@ -745,8 +745,7 @@ namespace TalviVel.Cdp.Client
             // return their defaultResult without showing anything.
             if (_chkbxDontShowAgain.Checked)
             {
-                Guid theGuid = _guid;
-                theGuid = SaveGuidToDsaData(theGuid);
+                SaveGuidToDsaData(_guid);
             }
         }
 

@@ -161,7 +161,7 @@ namespace TalviVel.Cdp.Client
         /// </summary>
         public static bool FoundOrphanPoolMismatch(string destDrive, bool silent, ref bool allowRecover)
         {
-            bool returnValue = false;
+            bool configReadFailed = false;
             bool result = false;
 
             // Default allow to true, it gets set to false when there is issue
@@ -180,10 +180,10 @@ namespace TalviVel.Cdp.Client
             catch (Exception ex)
             {
                 LoggerHelper.LogException("OPC_SIMReg.FoundOrphanPoolMismatch", ex);
-                returnValue = true;
+                configReadFailed = true;
             }
 
-            if (!returnValue)
+            if (!configReadFailed)
             {
                 // make sure the drive letters are the same as the recover destination drive (new cfg file)
                 // if not, prompt the user. If we don't...the next engine cycle breaks
@@ -208,11 +208,11 @@ namespace TalviVel.Cdp.Client
                 //  -sets in the recovered cfg when we're done
                 //
                 // if we have inactive sets on the machine that aren't active, we need to lock down recover!
-                List<string> currentDrives = Helpers.GetActivePoolNames();
+                List<string> activePools = Helpers.GetActivePoolNames();
 
                 foreach (string s in recoverPools)
                 {
-                    if (!currentDrives.Contains(s))
+                    if (!activePools.Contains(s))
                     {
                         result = true;
                     }
@@ -294,13 +294,13 @@ namespace TalviVel.Cdp.Client
                     {
                         // A set with no ImageRoot, or a root shorter than 3 characters, is still
                         // returned but adds no pool drive.
-                        string fileName = setData["ImageRoot"];
-                        _poolDrives.Add(fileName.Substring(0, 3));
+                        string imageRoot = setData["ImageRoot"];
+                        _poolDrives.Add(imageRoot.Substring(0, 3));
                     }
                     catch { } // just catch it...pick it up later if it really matters.
 
-                    OPC_SetInfo sets = new OPC_SetInfo(item.Key, setData);
-                    setInfoList.Add(sets);
+                    OPC_SetInfo setInfo = new OPC_SetInfo(item.Key, setData);
+                    setInfoList.Add(setInfo);
                 }
             }
             catch (Exception ex)

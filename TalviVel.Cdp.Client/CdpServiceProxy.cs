@@ -398,26 +398,26 @@ namespace TalviVel.Cdp.Client
         {
             // This overload asks the agent for all increments at once. It then wraps them as a
             // single page.
-            IterationInfoPage iterationInfoStrPage = new IterationInfoPage();
+            IterationInfoPage iterationInfoPage = new IterationInfoPage();
  
             DateTime startDateTime = DateTime.Now;
             bool errorOccurred = false;
             //set the default item per page to 25.
-            iterationInfoStrPage.ItemsPerPage = 25;
+            iterationInfoPage.ItemsPerPage = 25;
             //set the default page to 1
-            iterationInfoStrPage.Page = 1;
+            iterationInfoPage.Page = 1;
 
             if (CdpService != null)
             {
                 try
                 {
                     WriteLogApiMethod(String.Format("ListIncrements Begin: {0}", startDateTime));
-                    iterationInfoStrPage.IterationInfo = CdpService.ListIncrements();
+                    iterationInfoPage.IterationInfo = CdpService.ListIncrements();
                     // The total equals the number returned, since every increment arrives in one
                     // array. For example, 40 returned gives TotalNumberItems 40 with ItemsPerPage
                     // still 25 and Page 1. A null array from the agent throws here and falls into
                     // the error path.
-                    iterationInfoStrPage.TotalNumberItems = iterationInfoStrPage.IterationInfo.Length;
+                    iterationInfoPage.TotalNumberItems = iterationInfoPage.IterationInfo.Length;
                     WriteLogApiMethod(String.Format("ListIncrements End: {0}, Duration: {1}", DateTime.Now, DateTimeHelper.CalculateNumberSeconds(startDateTime)));
                 }
                 catch (Exception ex)
@@ -437,11 +437,11 @@ namespace TalviVel.Cdp.Client
             {
                 // On failure the page keeps ItemsPerPage 25 and Page 1 but holds no items and a
                 // total of 0.
-                iterationInfoStrPage.IterationInfo = new InterationInfo[0];
-                iterationInfoStrPage.TotalNumberItems = 0;
+                iterationInfoPage.IterationInfo = new InterationInfo[0];
+                iterationInfoPage.TotalNumberItems = 0;
             }
 
-            return iterationInfoStrPage;
+            return iterationInfoPage;
         }
 
         /// <summary>
@@ -452,13 +452,13 @@ namespace TalviVel.Cdp.Client
         internal IterationInfoPage ListIncrements(int itemsPerPage, int page)
         {
             // Null until the agent answers. The error branch supplies a replacement.
-            IterationInfoPage iterationInfoStrPage = null;
+            IterationInfoPage iterationInfoPage = null;
             bool errorOccurred = false;
             if (CdpService != null)
             {
                 try
                 {
-                    iterationInfoStrPage = CdpService.ListIncrementsByPage(itemsPerPage, page);
+                    iterationInfoPage = CdpService.ListIncrementsByPage(itemsPerPage, page);
                 }
                 catch (Exception ex)
                 {
@@ -475,13 +475,13 @@ namespace TalviVel.Cdp.Client
             {
                 // Fallback page with ItemsPerPage 25, no items and a total of 0. Page is left at
                 // its default value.
-                iterationInfoStrPage = new IterationInfoPage();
-                iterationInfoStrPage.ItemsPerPage = 25;
-                iterationInfoStrPage.IterationInfo = new InterationInfo[0];
-                iterationInfoStrPage.TotalNumberItems = 0;
+                iterationInfoPage = new IterationInfoPage();
+                iterationInfoPage.ItemsPerPage = 25;
+                iterationInfoPage.IterationInfo = new InterationInfo[0];
+                iterationInfoPage.TotalNumberItems = 0;
             }
 
-            return iterationInfoStrPage;
+            return iterationInfoPage;
         }
 
         /// <summary>
@@ -492,13 +492,13 @@ namespace TalviVel.Cdp.Client
         /// <param name="info">Iteration information used for paging.</param>
         public IterationInfoPage ListIncrements(int itemsPerPage, InterationInfo info)
         {
-            IterationInfoPage iterationInfoStrPage = null;
+            IterationInfoPage iterationInfoPage = null;
             bool errorOccurred = false;
             if (CdpService != null)
             {
                 try
                 {
-                    iterationInfoStrPage = m_clientService.ListIncrementsByPageAndInterationInfo(itemsPerPage, info);
+                    iterationInfoPage = m_clientService.ListIncrementsByPageAndInterationInfo(itemsPerPage, info);
                 }
                 catch (Exception ex)
                 {
@@ -514,13 +514,13 @@ namespace TalviVel.Cdp.Client
             if (errorOccurred)
             {
                 // Same fallback page as the page-number overload.
-                iterationInfoStrPage = new IterationInfoPage();
-                iterationInfoStrPage.ItemsPerPage = 25;
-                iterationInfoStrPage.IterationInfo = new InterationInfo[0];
-                iterationInfoStrPage.TotalNumberItems = 0;
+                iterationInfoPage = new IterationInfoPage();
+                iterationInfoPage.ItemsPerPage = 25;
+                iterationInfoPage.IterationInfo = new InterationInfo[0];
+                iterationInfoPage.TotalNumberItems = 0;
             }
 
-            return iterationInfoStrPage;
+            return iterationInfoPage;
         }
 
         /// <summary>

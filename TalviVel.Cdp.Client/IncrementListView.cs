@@ -220,16 +220,16 @@ namespace TalviVel.Cdp.Client
 
         /// <summary>
         /// Rebuilds the rows from the current page, keeping only items that pass both filters. An
-        /// empty lst means no drive filter.
+        /// empty driveFilter means no drive filter.
         /// </summary>
-        private void PopulateIncrementListView(InterationInfo[] iterationList, List<string> lst)
+        private void PopulateIncrementListView(InterationInfo[] iterationList, List<string> driveFilter)
         {
             lvRecoveryPoints.Items.Clear();
 
             foreach (InterationInfo i in m_pageInfo.IterationInfo)
             {
                 // apply filter
-                if (IsItemInDriveFilter(i, lst) && IsItemInDateFilter(i))
+                if (IsItemInDriveFilter(i, driveFilter) && IsItemInDateFilter(i))
                 {
                     ListViewItem.ListViewSubItem [] items = new ListViewItem.ListViewSubItem[6];
                     // The ticks column shows no text; its Tag carries the creation time in ticks.

@@ -40,8 +40,8 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
 
             // The context menu is switched off so list actions are not offered inside the wizard.
             this.recoveryList.DisplayContextMenu = false;
-            this.recoveryList.RefreshList += this.RecoveryPoints_Load;
-            this.recoveryList.ExecuteCdpAction += this.incrementListView1_ExecuteCdpAction;
+            this.recoveryList.RefreshList += this.recoveryList_RefreshList;
+            this.recoveryList.ExecuteCdpAction += this.recoveryList_ExecuteCdpAction;
 
             this.Sidebar.WizardStepIndicator1.DisplayText = Properties.Resources.WizRestore_SelectARecoveryPoint;
             this.Sidebar.WizardStepIndicator1.Visible = true;
@@ -106,26 +106,26 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
 
         /// <summary>
         /// Returns true only when exactly one recovery point is selected; zero or several show the
-        /// error message. The local is named invalid but holds the valid result.
+        /// error message.
         /// </summary>
         private bool FormValid()
         {
-            bool invalid = false;
+            bool valid = false;
 
             if (recoveryList.IncrementList.SelectedItems.Count != 1)
             {
-                invalid = false;
+                valid = false;
                 lblMessage.Text = Properties.Resources.WizRestore_Select_Image_Error;
                 lblMessage.Visible = true;
             }
             else
             {
-                invalid = true;
+                valid = true;
                 lblMessage.Text = String.Empty;
                 lblMessage.Visible = false;
             }
 
-            return invalid;
+            return valid;
         }
 
         #endregion
@@ -135,7 +135,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
         /// <summary>
         /// Forwards list actions to this page's own ExecuteCdpAction subscribers.
         /// </summary>
-        private void incrementListView1_ExecuteCdpAction(object sender, CdpActionEventArgs e)
+        private void recoveryList_ExecuteCdpAction(object sender, CdpActionEventArgs e)
         {
             OnExecuteCdpAction(e.CdpAction);
         }
@@ -144,7 +144,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
         /// Raised by the list's own paging controls; replaces the page with the requested page and
         /// size, then redraws.
         /// </summary>
-        private void RecoveryPoints_Load(object sender, RefreshEventArgs e)
+        private void recoveryList_RefreshList(object sender, RefreshEventArgs e)
         {
             recoveryList.PageInfo = m_cdpService.ListIncrements(e.ItemsPerPage, e.Page);
             recoveryList.LoadIncrementList();

@@ -36,8 +36,8 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
             m_cdpService = cdpService;
 
             // wire background worker events
-            this.bwRestoreWorker.DoWork += new DoWorkEventHandler(this.backgroundWorker1_DoWork);
-            this.bwRestoreWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroundWorker1_RunWorkerCompleted);
+            this.bwRestoreWorker.DoWork += new DoWorkEventHandler(this.bwRestoreWorker_DoWork);
+            this.bwRestoreWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.bwRestoreWorker_RunWorkerCompleted);
 
             // wizard steps
             Sidebar.WizardStepIndicator1.DisplayText = global::TalviVel.Cdp.Client.Properties.Resources.WizRestore_SelectARecoveryPoint;
@@ -85,9 +85,9 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
             }
         }
 
-        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        private void bwRestoreWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            string Status = String.Empty;
+            string status = String.Empty;
             bool retValue = false;
             try
             {
@@ -110,7 +110,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                 if (result == OperationResult.Ok || result == OperationResult.Started)
                 {
                     // get progress
-                    int PercentDone = 0;
+                    int percentDone = 0;
                     bool bFailedStateReceived = false;
                     bool isSuccess = true;
                     do
@@ -146,7 +146,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                             // This is the integer mean of the latest snapshot only. For example,
                             // 100 and 50 over 2 entries give 75. It keeps its previous value when
                             // a poll returns null or an empty array.
-                            PercentDone = totalPercentDone / opStatuses.Length;
+                            percentDone = totalPercentDone / opStatuses.Length;
                         }
 
                         // This sets a 2 second polling interval. The sleep also runs once after
@@ -154,7 +154,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                         Thread.Sleep(2000);
 
                         // exit if done
-                        if (PercentDone >= 100)
+                        if (percentDone >= 100)
                         {
                             if (isSuccess)
                             {
@@ -192,7 +192,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
             }
             catch (Exception ex)
             {
-                LoggerHelper.LogException(string.Format("Error {0}", Status), ex);
+                LoggerHelper.LogException(string.Format("Error {0}", status), ex);
                 retValue = false;
             }
             // The Result is always set because every exception is caught above, so
@@ -200,7 +200,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
             e.Result = retValue;
         }
 
-        private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void bwRestoreWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {

@@ -170,7 +170,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
         private ImageDrive[] GetDrives(WizConfigureData data)
         {
             List<ImageDrive> drives = null;
-            long prevoiusBaseline;
+            long poolBudget;
             long srcSize;
             try
             {
@@ -180,10 +180,10 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 if (m_data.CurrentImageConfiguration != null && m_data.TotalSinglePoolSize <= 0)
                 {
                     // Calculate the total Pool Size from the current configuration
-                    prevoiusBaseline = 0;
+                    poolBudget = 0;
                     foreach (ImageDrive img in m_data.CurrentImageConfiguration.ProtectedDrives)
                     {
-                        prevoiusBaseline += img.PoolSize;
+                        poolBudget += img.PoolSize;
                     }
                     srcSize = 0;
                     foreach (KeyValuePair<string, DriveInfo> pair in data.SourceDriveInfo)
@@ -193,7 +193,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 }
                 else
                 {
-                    prevoiusBaseline = data.TotalSinglePoolSize;
+                    poolBudget = data.TotalSinglePoolSize;
                     srcSize = data.TotalDriveSize;
                 }
 
@@ -228,7 +228,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                     {
                         Drive = DriveInfoHelper.CleanName(pair.Value),
                         ClusterSize = DriveInfoHelper.GetClusterSize(pair.Value),
-                        PoolSize = driveStarting + (prevoiusBaseline - startingTotal) * pair.Value.TotalSize / srcSize,
+                        PoolSize = driveStarting + (poolBudget - startingTotal) * pair.Value.TotalSize / srcSize,
                         PoolLocation = string.Format("VOL_{1}.pool", data.DestinationDrive, DriveInfoHelper.CleanName(pair.Value))
                     };
 
@@ -265,7 +265,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 // whole difference goes to one drive: a shortfall is added to the smallest pool
                 // and an excess is taken from the biggest. This keeps the total exactly equal to
                 // the budget.
-                long diff = prevoiusBaseline - currentTotal;
+                long diff = poolBudget - currentTotal;
 
                 if (diff != 0)
                 {

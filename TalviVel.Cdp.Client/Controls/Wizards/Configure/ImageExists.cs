@@ -41,20 +41,20 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
         {            
             this.SetWizardButtons(WizardButtons.Next);
 
-            string lv_drives = string.Empty;
+            string drivesToProtect = string.Empty;
             
-            List<string> lv_temp = new List<string>();   
+            List<string> driveNames = new List<string>();   
             foreach(string source in this.m_data.SourceDriveInfo.Keys) {
-                lv_temp.Add(source);
+                driveNames.Add(source);
             }
 
             // Drive letters come from the keys of SourceDriveInfo; with no drives the value label
             // is left empty.
-            lv_drives = string.Join(Properties.Resources.WizConfig_Protected_Drives_Seperator, lv_temp.ToArray());
+            drivesToProtect = string.Join(Properties.Resources.WizConfig_Protected_Drives_Seperator, driveNames.ToArray());
                         
             this.lblSummary.Text = Properties.Resources.WizConfig_Main_Summary;
 
-            string d = string.Empty;
+            string timeList = string.Empty;
 
             // ready the control for a rebuild: 
             //   clear out the labels that the baseline and interval times will populate
@@ -72,11 +72,11 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
 
             // using the rules the user created formulate the actual baseline time/date list each with a 
             // corresponding label with it in the table layout panel
-            d = m_data.BuildTimeList();
+            timeList = m_data.BuildTimeList();
             // Rows 0 to 2 hold drives, backup location and interval; the baseline list starts in
             // row 3 beside lblBaselineTimes.
             int row = 3;
-            foreach (string day in d.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string day in timeList.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string s = day.Trim();
                 // Lines that are only whitespace after trimming get no label.
@@ -93,7 +93,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 }
             }
 
-            this.lblDriveToProtectValue.Text = lv_drives;
+            this.lblDriveToProtectValue.Text = drivesToProtect;
             this.lblBackupLocationValue.Text = this.m_data.DestinationDrive == null ? string.Empty : this.m_data.DestinationDrive.Name;            
             // Interval is held in seconds and shown in minutes with integer division, so 600
             // displays as 10.

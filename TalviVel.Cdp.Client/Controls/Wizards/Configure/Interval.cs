@@ -89,13 +89,13 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
             }
             
             // The rules are copied into a separate list before the grid is filled.
-            List<System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime>> alpha = new List<System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime>>();
+            List<System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime>> rebaselineCopy = new List<System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime>>();
             foreach (System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime> kvp in this.m_data.Rebaseline)
             {
-                alpha.Add(new System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime>(kvp.Key, kvp.Value));
+                rebaselineCopy.Add(new System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime>(kvp.Key, kvp.Value));
             }
 
-            foreach (System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime> kvp in alpha)
+            foreach (System.Collections.Generic.KeyValuePair<System.DayOfWeek, System.DateTime> kvp in rebaselineCopy)
             {
                 this.dataGridView1.Rows.Add(new string[2] { kvp.Key.ToString(), kvp.Value.ToShortTimeString() });
             }

@@ -127,7 +127,6 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
             }
             else
             {
-                ComboboxListItem<string, DriveListItem> item = this.cboBackupLocation.SelectedItem as ComboboxListItem<string, DriveListItem>;
                 valid = true;
                 lblMessage.Text = string.Empty;
                 lblMessage.Visible = false;
@@ -208,13 +207,13 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                     }
                     m_data.TotalDriveSize = totalSourceDriveSpace;
 
-                    DriveListItem item2 = item.MyData;
-                    DriveInfo destDriveInfo = item2.DriveInfo;
+                    DriveListItem destItem = item.MyData;
+                    DriveInfo destDriveInfo = destItem.DriveInfo;
 
                     // Space held by the existing pools counts as usable, since it can be reclaimed
                     // when the oldest pool is removed.
                     Int64 destDriveUsableFreeSpace = destDriveInfo.TotalFreeSpace;
-                    destDriveUsableFreeSpace += this.GetOldestPoolSize(item2);
+                    destDriveUsableFreeSpace += this.GetOldestPoolSize(destItem);
 
                     // Minimum: used space times 1.2 plus overhead, doubled. E.g. 100 GB used with
                     // 5 GB overhead gives (120 + 5) * 2 = 250 GB.
@@ -393,10 +392,10 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                             
 
                         }
-                        catch (Exception E)
+                        catch (Exception ex)
                         {
                             // anything go wrong delete, give the user an error...
-                            LoggerHelper.LogException("ProcessUserRequestForOrphanedPools deleting pools", E);
+                            LoggerHelper.LogException("ProcessUserRequestForOrphanedPools deleting pools", ex);
                             bIssueOccurred = true;
                         }
 
@@ -456,8 +455,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 // close the ENTIRE pool config dialog
                 if (this.CloseWizard != null)
                 {
-                    EventArgs args = new EventArgs();
-                    this.CloseWizard(this, args);
+                    this.CloseWizard(this, new EventArgs());
                 }
             }
 

@@ -212,10 +212,10 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                                 // checking a row costs one round trip per local drive.
                                 foreach (System.IO.DriveInfo drive in drives)
                                 {
-                                    long _driveSize = _cdpServiceProxy.GetDriveSize(drive.Name);
+                                    long driveSize = _cdpServiceProxy.GetDriveSize(drive.Name);
                                     // A drive exactly as large as the backed-up drive is kept;
                                     // only strictly smaller ones are excluded.
-                                    if (da.DriveSize > _driveSize)
+                                    if (da.DriveSize > driveSize)
                                     {
                                         LoggerHelper.LogMessage("Exclude Drive: " + drive.Name);
                                         skipThisDrivesTargetDrives.Add(new KeyValuePair<string, string>(DriveInfoHelper.CleanName(drive.Name), Resources.WizRestore_SelectedDriveLabel));

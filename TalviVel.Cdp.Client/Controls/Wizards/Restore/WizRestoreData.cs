@@ -60,9 +60,9 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
             m_driveList.Clear();
         }
         
-        public void AddDrive(string drive, DriveListItem destinantion)
+        public void AddDrive(string drive, DriveListItem destination)
         {
-            m_driveList.Add(new KeyValuePair<string, DriveListItem>(drive, destinantion));
+            m_driveList.Add(new KeyValuePair<string, DriveListItem>(drive, destination));
         }
         #endregion
 

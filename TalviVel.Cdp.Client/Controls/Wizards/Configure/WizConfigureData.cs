@@ -49,8 +49,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
 
             foreach (KeyValuePair<DayOfWeek, DateTime> scheduleItem in m_rebaseline)
             {
-                string formattedItem = string.Format(Properties.Resources.WizConfig_Rebaseline_Format, scheduleItem.Key, scheduleItem.Value.ToShortTimeString()) + "\r\n";
-                sb.Append(formattedItem);               
+                sb.Append(string.Format(Properties.Resources.WizConfig_Rebaseline_Format, scheduleItem.Key, scheduleItem.Value.ToShortTimeString()) + "\r\n");
             }
 
             return sb.ToString();

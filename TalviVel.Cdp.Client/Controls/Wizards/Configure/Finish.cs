@@ -123,8 +123,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                     }
                 }
 
-                string buildTimeList = this.m_data.BuildTimeList();
-                string[] times = buildTimeList.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] times = this.m_data.BuildTimeList().Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 // Row 3 is the row of the baseline-times caption, so the first time sits beside it
                 // and later ones go below.
                 int row = 3;

@@ -125,7 +125,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Mount
 			var finalList = new SortedList<string, string>();
 
 			//kept all drive letter in new sorted list
-			for (int i = (int)'A'; i <= (int)'Z'; i++)
+			for (int i = 'A'; i <= 'Z'; i++)
 			{
 				driveLetter = (char)i;
 				finalList.Add(String.Format("{0}", driveLetter), driveLetter.ToString());

@@ -123,8 +123,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                     }
                 }
 
-                string buildTimeList = this.m_data.BuildTimeList();
-                string[] times = buildTimeList.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] times = this.m_data.BuildTimeList().Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
                 // Row 3 is the row of the baseline-times caption, so the first time sits beside it
                 // and later ones go below.
                 int row = 3;
@@ -170,7 +169,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
         private ImageDrive[] GetDrives(WizConfigureData data)
         {
             List<ImageDrive> drives = null;
-            long prevoiusBaseline;
+            long poolBudget;
             long srcSize;
             try
             {
@@ -180,10 +179,10 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 if (m_data.CurrentImageConfiguration != null && m_data.TotalSinglePoolSize <= 0)
                 {
                     // Calculate the total Pool Size from the current configuration
-                    prevoiusBaseline = 0;
+                    poolBudget = 0;
                     foreach (ImageDrive img in m_data.CurrentImageConfiguration.ProtectedDrives)
                     {
-                        prevoiusBaseline += img.PoolSize;
+                        poolBudget += img.PoolSize;
                     }
                     srcSize = 0;
                     foreach (KeyValuePair<string, DriveInfo> pair in data.SourceDriveInfo)
@@ -193,7 +192,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 }
                 else
                 {
-                    prevoiusBaseline = data.TotalSinglePoolSize;
+                    poolBudget = data.TotalSinglePoolSize;
                     srcSize = data.TotalDriveSize;
                 }
 
@@ -228,7 +227,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                     {
                         Drive = DriveInfoHelper.CleanName(pair.Value),
                         ClusterSize = DriveInfoHelper.GetClusterSize(pair.Value),
-                        PoolSize = driveStarting + (prevoiusBaseline - startingTotal) * pair.Value.TotalSize / srcSize,
+                        PoolSize = driveStarting + (poolBudget - startingTotal) * pair.Value.TotalSize / srcSize,
                         PoolLocation = string.Format("VOL_{1}.pool", data.DestinationDrive, DriveInfoHelper.CleanName(pair.Value))
                     };
 
@@ -265,7 +264,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Configure
                 // whole difference goes to one drive: a shortfall is added to the smallest pool
                 // and an excess is taken from the biggest. This keeps the total exactly equal to
                 // the budget.
-                long diff = prevoiusBaseline - currentTotal;
+                long diff = poolBudget - currentTotal;
 
                 if (diff != 0)
                 {

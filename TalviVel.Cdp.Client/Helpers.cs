@@ -449,7 +449,7 @@ namespace TalviVel.Cdp.Client
                 return;
             }
 
-            string imageName = string.Format(CultureInfo.InvariantCulture, "CdpResolutionActionIcon_{0}_16", status.ToString());
+            string imageName = string.Format(CultureInfo.InvariantCulture, AppResourceKey.CdpResolutionActionTypeIcon16, status.ToString());
             picture.Image = ResourceHelper.GetResourceImage(imageName);
             picture.Tag = status;
             picture.Visible = true;
@@ -470,7 +470,7 @@ namespace TalviVel.Cdp.Client
 
             link.Tag = status;
 
-            string resourceName = string.Format(CultureInfo.InvariantCulture, "CdpResolutionActionType_{0}", status.ToString());
+            string resourceName = string.Format(CultureInfo.InvariantCulture, AppResourceKey.CdpResolutionActionType, status.ToString());
             link.Text = DisplayNamesResx.ResourceManager.GetString(resourceName);
             link.Visible = true;
         }

@@ -462,7 +462,7 @@ namespace TalviVel.Cdp.Client
 							break;
 						case CdpAction.GenerateRecoveryPoint:
 
-							OperationResult resultRecover = OperationResult.TimedOut; ;
+							OperationResult resultRecover = OperationResult.TimedOut;
 							using (new WaitCursor())
 							{
 								resultRecover = m_cdpPrxySvc.CreateIncrement();
@@ -541,7 +541,7 @@ namespace TalviVel.Cdp.Client
 								                            _RebaselineWarningMessageGuid, DialogResult.Yes);
 								if (result == DialogResult.Yes)
 								{
-									OperationResult resultReBaseline = OperationResult.TimedOut; ;
+									OperationResult resultReBaseline = OperationResult.TimedOut;
 									using (new WaitCursor())
 									{
 										resultReBaseline = m_cdpPrxySvc.Rebaseline();
@@ -886,14 +886,14 @@ namespace TalviVel.Cdp.Client
 				if (status.CdpServiceStatusType != CdpServiceStatusType.Undefined)
 				{
 					niNotify.Icon = ResourceHelper.GetResourceIcon(string.Format(CultureInfo.InvariantCulture,
-					                                                             "status_{0}_16",
+					                                                             AppResourceKey.CDPStatus16,
 					                                                             status.CdpServiceStatusType.ToString().
 					                                                             	ToLower(CultureInfo.InvariantCulture)));
 				}
 				else
 				{
 					niNotify.Icon = ResourceHelper.GetResourceIcon(string.Format(CultureInfo.InvariantCulture,
-					                                                             "status_{0}_16",
+					                                                             AppResourceKey.CDPStatus16,
 					                                                             CdpServiceStatusType.Unknown.ToString().
 					                                                             	ToLower(CultureInfo.InvariantCulture)));
 				}

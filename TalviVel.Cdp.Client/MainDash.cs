@@ -72,7 +72,7 @@ namespace TalviVel.Cdp.Client
 			this.lblMessageDescription.Text = string.Empty;
 			this.lblStatusType.Text = string.Empty;
 			// Init to unknown
-			this.pbDashIcon.Image = ResourceHelper.GetResourceImage(string.Format(CultureInfo.InvariantCulture, "status_{0}_48", CdpServiceStatusType.Unknown.ToString().ToLower()));
+			this.pbDashIcon.Image = ResourceHelper.GetResourceImage(string.Format(CultureInfo.InvariantCulture, AppResourceKey.CDPStatus48, CdpServiceStatusType.Unknown.ToString().ToLower()));
 			this.lblCDPStatusValue.Text = string.Empty;
 
             LinkLabel[] links = { lnkActionOne, lnkActionTwo, lnkActionThree };
@@ -172,9 +172,9 @@ namespace TalviVel.Cdp.Client
                         this.lblMessageDescription.Text = status.StausDescription;
                         // The resource key is built from the enum member name, so renaming a
                         // member also changes the key that is looked up.
-                        this.lblStatusType.Text = Helpers.GetDisplayNamesResx("CdpServiceStatusType_{0}", status.CdpServiceStatusType.ToString());
-                        this.pbDashIcon.Image = ResourceHelper.GetResourceImage(string.Format(CultureInfo.InvariantCulture, "status_{0}_48", status.CdpServiceStatusType.ToString().ToLower()));
-                        this.lblCDPStatusValue.Text = Helpers.GetDisplayNamesResx("CdpServiceState_{0}", status.CdpServiceState.ToString());
+                        this.lblStatusType.Text = Helpers.GetDisplayNamesResx(AppResourceKey.CdpServiceStatusType, status.CdpServiceStatusType.ToString());
+                        this.pbDashIcon.Image = ResourceHelper.GetResourceImage(string.Format(CultureInfo.InvariantCulture, AppResourceKey.CDPStatus48, status.CdpServiceStatusType.ToString().ToLower()));
+                        this.lblCDPStatusValue.Text = Helpers.GetDisplayNamesResx(AppResourceKey.CdpServiceState, status.CdpServiceState.ToString());
                     }
                     else
                     {
@@ -182,7 +182,7 @@ namespace TalviVel.Cdp.Client
                         this.lblMainHeader.Text = Resources.MainDash_AgentUnavailable;
                         this.lblMessageDescription.Text = Resources.MainDash_VerifyCdpAgentRunning;
                         this.lblStatusType.Text = Resources.MainDash_Error;
-                        this.pbDashIcon.Image = ResourceHelper.GetResourceImage(string.Format(CultureInfo.InvariantCulture, "status_{0}_48", CdpServiceStatusType.Error.ToString().ToLower()));
+                        this.pbDashIcon.Image = ResourceHelper.GetResourceImage(string.Format(CultureInfo.InvariantCulture, AppResourceKey.CDPStatus48, CdpServiceStatusType.Error.ToString().ToLower()));
                         this.lblCDPStatusValue.Text = Resources.MainDash_Unavailable;
 
                         // Stuff the button desc. (only refresh is valid)
@@ -207,7 +207,7 @@ namespace TalviVel.Cdp.Client
                     this.lblMainHeader.Text = Resources.MainDash_AgentUnavailable;
                     this.lblMessageDescription.Text = Resources.MainDash_VerifyCdpAgentRunning;
                     this.lblStatusType.Text = Resources.MainDash_Error;
-                    this.pbDashIcon.Image = ResourceHelper.GetResourceImage(string.Format(CultureInfo.InvariantCulture, "status_{0}_48", CdpServiceStatusType.Error.ToString().ToLower()));
+                    this.pbDashIcon.Image = ResourceHelper.GetResourceImage(string.Format(CultureInfo.InvariantCulture, AppResourceKey.CDPStatus48, CdpServiceStatusType.Error.ToString().ToLower()));
                     this.lblCDPStatusValue.Text = Resources.MainDash_Unavailable;
                     
                     LinkLabel[] resolutionLinks = { lnkActionOne, lnkActionTwo, lnkActionThree };

@@ -1338,15 +1338,15 @@ namespace sspNativeLib
         #endregion
 
         #region Store Locks
-        /// <summary>
-        /// This takes the same exclusive mutex as LockStore, so shared holders also exclude each
-        /// other.
-        /// </summary>
         internal static void LockStore(CS_Store* Store)
         {
             VerifyLockResult(WaitForSingleObject(*(void**)((byte*)Store + 8), uint.MaxValue));
         }
 
+        /// <summary>
+        /// This takes the same exclusive mutex as LockStore, so shared holders also exclude each
+        /// other.
+        /// </summary>
         internal static void LockStoreShared(CS_Store* Store)
         {
             VerifyLockResult(WaitForSingleObject(*(void**)((byte*)Store + 8), uint.MaxValue));

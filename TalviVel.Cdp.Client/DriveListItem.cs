@@ -22,7 +22,7 @@ namespace TalviVel.Cdp.Client
             get { return _driveInfo; }
         }
 
-        public string DriveLable
+        public string DriveLabel
         {
             get { return _text; }
         }

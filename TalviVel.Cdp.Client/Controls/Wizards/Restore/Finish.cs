@@ -70,7 +70,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                 KeyValuePair<string, string>[] drives = new KeyValuePair<string, string>[m_data.RestoreDrives.Length];
                 for (int i = 0; i < m_data.RestoreDrives.Length; i++)
                 {
-                    drives[i] = new KeyValuePair<string, string>(m_data.RestoreDrives[i].Key, m_data.RestoreDrives[i].Value.DriveLable);
+                    drives[i] = new KeyValuePair<string, string>(m_data.RestoreDrives[i].Key, m_data.RestoreDrives[i].Value.DriveLabel);
                     DriveProgress driveProgress = new DriveProgress();
                     driveProgress.Text = string.Format(global::TalviVel.Cdp.Client.Properties.Resources.WizRestore_RestoreProgress, m_data.RestoreDrives[i].Key);
                     flpRestoreDriveList.Controls.Add(driveProgress);

@@ -18,7 +18,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
         static readonly Guid _DiskSpaceLossWarningMessageGuid = new Guid("DE004826-4ED3-4469-8C7F-48973AB0ED13");
 
         private WizRestoreData m_data = null;
-        private bool m_cdpStoped = false;
+        private bool m_cdpStopped = false;
         
         private CdpServiceProxy _cdpServiceProxy;
 
@@ -50,10 +50,10 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                 CdpActionEvent( this, new CdpActionEventArgs( action ) );
         }
 
-        public SourceDrive(WizRestoreData data, bool cdpStoped, CdpServiceProxy srvcProxy)
+        public SourceDrive(WizRestoreData data, bool cdpStopped, CdpServiceProxy srvcProxy)
         {
             InitializeComponent();
-            m_cdpStoped = cdpStoped;
+            m_cdpStopped = cdpStopped;
             m_data = data;
 
             this._cdpServiceProxy = srvcProxy;
@@ -186,7 +186,7 @@ namespace TalviVel.Cdp.Client.Controls.Wizards.Restore
                                 // Protected drives are refused as destinations only while the
                                 // service is still running; once it has been stopped they may be
                                 // restored over.
-                                if (!m_cdpStoped && m_data.ImageConfiguration.ProtectedDrives != null)
+                                if (!m_cdpStopped && m_data.ImageConfiguration.ProtectedDrives != null)
                                 {
                                     foreach (ImageDrive id in m_data.ImageConfiguration.ProtectedDrives)
                                     {

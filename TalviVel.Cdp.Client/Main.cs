@@ -1269,8 +1269,7 @@ namespace TalviVel.Cdp.Client
             {
                 try
                 {
-                    // The m_status field is assigned inside
-                    // ProcessStatusUpdateWorker.
+                    // The m_status field is assigned inside ProcessStatusUpdateWorker.
                     CdpServiceStatus status = (CdpServiceStatus)statusInfo[0];
 
                     if (status.CdpServiceState == CdpServiceState.Unknown)

@@ -49,9 +49,8 @@ namespace Wizard.Controls
 
                 string sampleChar = "X";
 
-                Size charSize, captionSize;
-                charSize = e.Graphics.MeasureString(sampleChar, this.Font).ToSize();
-                captionSize = e.Graphics.MeasureString(_displayText, this.Font).ToSize();
+                Size charSize = e.Graphics.MeasureString(sampleChar, this.Font).ToSize();
+                Size captionSize = e.Graphics.MeasureString(_displayText, this.Font).ToSize();
                 // Caption starts one "X" width to the right of the picture's width.
                 int LeftStart = charSize.Width + _doneImage.Width;
                 // Clamped when the control is no wider than picture plus margin, so the division
